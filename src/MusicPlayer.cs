@@ -1,0 +1,127 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Plays the Music clips in order, moving to the next one when the slider's elapsed time reaches
+/// the clip length.
+/// </summary>
+public class MusicPlayer : MonoBehaviour
+{
+
+    int CurrewntMusicId;
+    AudioSource audioSource;
+    public AudioClip[] Music;
+    public Slider MusicLength;
+    public Slider VolumeChange;
+    bool stop;
+    public Animator anim;
+
+    private void Start()
+    {
+        audioSource = GetComponent<AudioSource>();
+        StartAudio();
+
+        // The saved volume is used only when "isvaluevolume" is 2, a marker that AudioVolume
+        // writes. Otherwise the default is 0.24.
+        if (PlayerPrefs.GetInt("isvaluevolume") == 2)
+        {
+            audioSource.volume = PlayerPrefs.GetFloat("AudioVolume");
+            VolumeChange.value = audioSource.volume;
+        }
+        else
+        {
+            audioSource.volume = 0.24f;
+        }
+
+        // Only StopAudio writes the value 3, so a pause carries over to the next session.
+        if (PlayerPrefs.GetInt("PauseAudio") == 3)
+        {
+            audioSource.Pause();
+            stop = true;
+        }
+    }
+    void Update()
+    {
+        if (!stop)
+        {
+            // The slider counts time with deltaTime rather than reading the source's play
+            // position.
+            MusicLength.value += Time.deltaTime;
+            if (MusicLength.value >= audioSource.clip.length)
+            {
+                CurrewntMusicId++;
+                if (CurrewntMusicId >= Music.Length)
+                {
+                    CurrewntMusicId = 0;
+                }
+                StartAudio();
+            }
+        }
+    }
+
+    public void MusiclegthTozero()
+    {
+        MusicLength.value = 0;
+    }
+
+    /// <summary>
+    /// ChangeMusic +1 or -1 steps the track and wraps at both ends. 0 starts a clip only if nothing
+    /// is playing.
+    /// </summary>
+    public void StartAudio(int ChangeMusic = 0)
+    {
+        CurrewntMusicId += ChangeMusic;
+        if (CurrewntMusicId >= Music.Length)
+        {
+            CurrewntMusicId = 0;
+        }
+        else if (CurrewntMusicId < 0)
+        {
+            CurrewntMusicId = Music.Length - 1;
+        }
+
+        if (audioSource.isPlaying && ChangeMusic == 0)
+            return;
+
+        if (stop)
+        {
+            stop = false;
+        }
+
+
+        audioSource.clip = Music[CurrewntMusicId];
+        MusicLength.maxValue = audioSource.clip.length;
+        audioSource.Play();
+    }
+
+    public void StopAudio()
+    {
+        audioSource.Pause();
+        stop = true;
+        PlayerPrefs.SetInt("PauseAudio", 3);
+    }
+    public void AudioVolume()
+    {
+        audioSource.volume = VolumeChange.value;
+
+        PlayerPrefs.SetFloat("AudioVolume", audioSource.volume);
+        PlayerPrefs.SetInt("isvaluevolume", 2);
+
+    }
+
+    public void OpenClose(bool state)
+    {
+        if (state)
+        {
+            anim.SetBool("Open", true);
+        }
+        else if (!state)
+        {
+            anim.SetBool("Open", false);
+        }
+
+
+
+    }
+
+}
