@@ -20,7 +20,7 @@ public class Menumanager : MonoBehaviour {
 	public carsuspen carsuspen;
 	public CarCamber carcamber;
 	public CarsLockSystem carlocksystem;
-	public TapsellVideo tapsell;
+	public TapsellVideo2 tapsell;
 	public ChangeMterial materialchange;
 	public SpoilerSystem Spoiler;
 	public CoinManager coinmanager;

@@ -29,6 +29,8 @@ namespace Battlehub.Integration
         }
     }
     
+    public delegate void IntegrationHandler(IntegrationArgs e);
+
     public static class MeshDeformerIntegration
     {
 
