@@ -76,7 +76,7 @@ public static class Scenes
     /// script points at the one instance in the scene; an engine component or a plain object gets
     /// a new child object named after the field; a material, texture or clip a blank placeholder.
     /// </summary>
-    static readonly System.Text.RegularExpressions.Regex hidden = new System.Text.RegularExpressions.Regex("([Mm]enu|[Pp]anel|Dialog|Loading|ShowAD|error|ADD)$");
+    static readonly System.Text.RegularExpressions.Regex hidden = new System.Text.RegularExpressions.Regex("([Mm]enu|[Pp]anel|Dialog|Loading(ScreenObj)?|ShowAD|error|ADD)$");
 
     static void Fill(GameObject root)
     {
@@ -425,6 +425,11 @@ public static class Host
             ?? throw new ArgumentException("unknown type " + parts[0]);
         MonoBehaviour component = UnityEngine.Object.FindObjectsOfType(type).Cast<MonoBehaviour>().FirstOrDefault(b => b.enabled)
             ?? throw new ArgumentException("no active " + parts[0]);
+        if (type.GetField(parts[1])?.GetValue(component) is Slider slider)
+        {
+            slider.value = float.Parse(arg, CultureInfo.InvariantCulture);
+            return;
+        }
         MethodInfo method = type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
             .FirstOrDefault(m => m.Name == parts[1] && m.GetParameters().Length <= 1)
             ?? throw new ArgumentException("no method " + command);
