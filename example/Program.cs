@@ -176,7 +176,7 @@ public static class Scenes
             Fill(root);
         foreach (PelakInput plate in plates)
             foreach (FieldInfo f in typeof(PelakInput).GetFields().Where(f => f.Name.Contains("Custom") && f.Name != "CustomPelak"))
-                ((GameObject)f.GetValue(plate)).AddComponent<TextMesh>();
+                ((GameObject)f.GetValue(plate)).AddComponent<TextMesh>().transform.parent = plate.CustomPelak.transform;
     }
 
     static void RotateArea()
