@@ -5,8 +5,8 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Drives the rewarded-video flow: request an ad, show it, and reset the buttons when the reward
-/// arrives.
+/// Drives the rewarded-video flow: request an ad, show it, and reset the buttons and hand the fuel
+/// reward to ShowAd when the reward arrives.
 /// </summary>
 public class NitroTapsell : MonoBehaviour {
     public Text state;
@@ -41,6 +41,7 @@ public class NitroTapsell : MonoBehaviour {
                 Loading.SetActive(false);
                 TapsellDialog.SetActive(false);
                 state.text = "ﺵﺯﺍﺩﺮﭘ ﻝﺎﺣ ﺭﺩ";
+                PlayerPrefs.SetInt("FuelReward", 3);
             }
         });
     }
