@@ -390,7 +390,7 @@ public static class Host
                 case "exit":
                     string message = words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit";
                     GameObject target = Named(arg), player = PlayerCar();
-                    PlayerLoop.SendTo(target, message, player.GetComponentInChildren<Collider>());
+                    PlayerLoop.SendTo(target, message, player.GetComponentsInChildren<Collider>().FirstOrDefault(c => c.tag == "Player"));
                     PlayerLoop.SendTo(player, message, target.GetComponent<Collider>());
                     break;
                 case "hit":
