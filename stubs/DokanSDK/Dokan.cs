@@ -16,6 +16,7 @@ namespace DokanSDK
 
         private static bool initialized;
         private static int paidPrice;
+        private static bool paidCheckable;
         private static int lastToken;
         private static readonly Dictionary<string, int> paidOrders = new Dictionary<string, int>();
 
@@ -26,11 +27,13 @@ namespace DokanSDK
         }
 
         /// <summary>
-        /// Test-only: the next purchase is paid at this price (in coins). The game never calls it.
+        /// Test-only: the next purchase is paid at this price (in coins); unless checkable, its
+        /// order is not on record, so its check fails. The game never calls it.
         /// </summary>
-        public static void PayNextPurchase(int price)
+        public static void PayNextPurchase(int price, bool checkable = true)
         {
             paidPrice = price;
+            paidCheckable = checkable;
         }
 
         /// <summary>
@@ -48,7 +51,8 @@ namespace DokanSDK
             }
             lastToken++;
             string token = "dokan-" + lastToken;
-            paidOrders[token] = price;
+            if (paidCheckable)
+                paidOrders[token] = price;
             onComplete(token, StatusPaid);
         }
 

@@ -15,7 +15,7 @@ namespace TapsellSDK
         /// request consumes it and sets it back to Ad. An empty zone still gets an error for
         /// Expiring, and a banner, having no expiring answer, gets no-ad for it.
         /// </summary>
-        public enum Answer { Ad, NoAd, NoNetwork, Expiring }
+        public enum Answer { Ad, NoAd, NoNetwork, Expiring, Error }
 
         /// <summary>
         /// Test-only switch; the game never sets it.
@@ -75,8 +75,8 @@ namespace TapsellSDK
                 onNoAdAvailable(zoneId);
             else if (answer == Answer.NoNetwork)
                 onNoNetwork(zoneId);
-            else if (string.IsNullOrEmpty(zoneId))
-                onError(new TapsellError("Invalid zone id"));
+            else if (answer == Answer.Error || string.IsNullOrEmpty(zoneId))
+                onError(new TapsellError(answer == Answer.Error ? "Server error" : "Invalid zone id"));
             else if (answer == Answer.Expiring)
                 onExpiring(new TapsellAd(NewId(), zoneId));
             else
@@ -93,8 +93,8 @@ namespace TapsellSDK
                 onNoAdAvailable(zoneId);
             else if (answer == Answer.NoNetwork)
                 onNoNetwork(zoneId);
-            else if (string.IsNullOrEmpty(zoneId))
-                onError(new TapsellError("Invalid zone id"));
+            else if (answer == Answer.Error || string.IsNullOrEmpty(zoneId))
+                onError(new TapsellError(answer == Answer.Error ? "Server error" : "Invalid zone id"));
             else
                 onAdAvailable(new TapsellNativeBannerAd(NewId(), zoneId));
         }
