@@ -52,9 +52,10 @@ public class DragMouseOrbit : MonoBehaviour
 
     void Update()
     {
-        // Order matters: isMoveing is set from this frame's pointer position before MoveCamera and
-        // the pinch check read it.
+        // Order matters: isMoveing is set from this frame's pointer position before AutoRotate,
+        // MoveCamera and the pinch check read it.
         CheckIsMoving();
+        AutoRotate();
         MoveCamera();
         CheckMultiTouchToSetDistance();
     }

@@ -160,6 +160,7 @@ public class ScreenShot : MonoBehaviour
         }
 
         yield return new WaitForEndOfFrame();
+        ScreenCapture.CaptureScreenshot(temporaryFileName);
     }
 
     void PlayShutterSound()

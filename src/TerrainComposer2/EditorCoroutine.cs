@@ -24,10 +24,12 @@ namespace TerrainComposer2
 
         private void Start()
         {
+            UnityEditor.EditorApplication.update += Update;
         }
 
         public void Stop()
         {
+            UnityEditor.EditorApplication.update -= Update;
         }
 
         /// <summary>

@@ -18,6 +18,11 @@ namespace TerrainComposer2
             item = GetComponent<TC_ItemBehaviour>();
         }
 
+        void Update()
+        {
+            MyUpdate();
+        }
+
         void MyUpdate()
         {
             transform.Rotate(0f, rotSpeed, 0f);
