@@ -54,6 +54,8 @@ public class MusicPlayer : MonoBehaviour
                 {
                     CurrewntMusicId = 0;
                 }
+                audioSource.Stop();
+                MusiclegthTozero();
                 StartAudio();
             }
         }
