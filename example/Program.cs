@@ -282,6 +282,7 @@ public static class Scenes
         camera.tag = "MainCamera";
         CarCamera carCamera = camera.gameObject.AddComponent<CarCamera>();
         carCamera.playerRigid = chosen.GetComponent<Rigidbody>();
+        carCamera.Follow = true;
         carCamera.PivotCam = chosen.transform;
         Add<ScreenResolution>("ScreenResolution").MainCamera = camera;
         Add<CameraGameplay>("CameraGameplay");
@@ -460,6 +461,10 @@ public static class Host
                 parts.Add($"car speed {car.speed} engine {(car.engineRunning ? "on" : "off")} {(car.repaired ? "repaired" : "damaged")} at {car.transform.position}");
             if (go.GetComponent<AudioSource>() is AudioSource audio && audio.clip != null)
                 parts.Add($"audio {audio.clip.name} {(audio.isPlaying ? "playing" : "paused")} volume {audio.volume:0.##}{(audio.mute ? " muted" : "")}");
+            if (go.GetComponent<AudioSource>() is AudioSource shots && shots.lastOneShot != null)
+                parts.Add("last one-shot " + shots.lastOneShot.name);
+            if (new[] { typeof(Camera), typeof(CameraGameplay), typeof(cameraPosition), typeof(RotateProp), typeof(TC_AnimateNode) }.Any(t => go.GetComponents(t).Length > 0))
+                parts.Add($"at {go.transform.position} facing {go.transform.eulerAngles}" + (go.GetComponent<Camera>() is Camera cam ? $" fov {cam.fieldOfView:0.#}" : ""));
             bool leaf = go.transform.childCount == 0 && go.GetComponents(typeof(Component)).Length == 1;
             if (parts.Count > 0 || leaf)
                 Output.WriteLine(go.name + (parts.Count > 0 ? ": " + string.Join(", ", parts) : ""));
