@@ -272,7 +272,7 @@ public static class Scenes
         Set(FindFirst<RotateProp>(), "rotateAng", 2f);
         for (int i = 0; i < 3; i++)
             new GameObject("Removable" + i).tag = "removable";
-        Add<AudioSource>("Succseslevel");
+        Add<AudioSource>("Succseslevel").clip = AudioClip.Create("Succseslevel", 44100 * 3, 1, 44100, false);
         manager.SuccsessLvlSound = FindFirst<AudioSource>();
         MatsuriSoundController matsuri = Add<MatsuriSoundController>("MatsuriSoundController");
         matsuri.gameObject.AddComponent<AudioSource>();
@@ -307,6 +307,7 @@ public static class Scenes
         area.refresh = true;
         foreach (GameObject root in PlayerLoop.AllObjects.Where(g => g.transform.parent == null).ToList())
             Fill(root);
+        gameplay.horn.clip = AudioClip.Create("Horn", 44100, 1, 44100, false);
     }
 }
 
@@ -390,7 +391,7 @@ public static class Host
                 case "exit":
                     string message = words[0] == "enter" ? "OnTriggerEnter" : "OnTriggerExit";
                     GameObject target = Named(arg), player = PlayerCar();
-                    PlayerLoop.SendTo(target, message, player.GetComponentInChildren<Collider>());
+                    PlayerLoop.SendTo(target, message, player.GetComponentsInChildren<Collider>().FirstOrDefault(c => !(c is WheelCollider)));
                     PlayerLoop.SendTo(player, message, target.GetComponent<Collider>());
                     break;
                 case "hit":
