@@ -60,6 +60,7 @@ public class FuelSystem : MonoBehaviour {
 		}
 		else {
 			PlayerPrefs.SetInt ("Fuel", 2);
+			PlayerPrefs.SetFloat ("Fuelvalue", FuelValue);
 					}
 	}
 	public void FullFuel(){
