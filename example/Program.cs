@@ -76,7 +76,7 @@ public static class Scenes
     /// script points at the one instance in the scene; an engine component or a plain object gets
     /// a new child object named after the field; a material, texture or clip a blank placeholder.
     /// </summary>
-    static readonly System.Text.RegularExpressions.Regex hidden = new System.Text.RegularExpressions.Regex("([Mm]enu|[Pp]anel|Dialog|Loading(ScreenObj)?|ShowAD|error|ADD)$");
+    static readonly System.Text.RegularExpressions.Regex hidden = new System.Text.RegularExpressions.Regex("((?<!Up)[Mm]enu|[Pp]anel|Dialog|Loading(ScreenObj)?|ShowAD|error|ADD)$");
 
     static void Fill(GameObject root)
     {
@@ -309,6 +309,8 @@ public static class Scenes
         foreach (GameObject root in PlayerLoop.AllObjects.Where(g => g.transform.parent == null).ToList())
             Fill(root);
         gameplay.horn.clip = AudioClip.Create("Horn", 44100, 1, 44100, false);
+        timer.TimerText.transform.parent = manager.Timermenu.transform;
+        timer.yourTime.transform.parent = manager.UserEndTimePanel.transform;
     }
 }
 
