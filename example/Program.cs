@@ -408,7 +408,7 @@ public static class Host
         }
         catch (Exception e) when (e is ArgumentException || e is FormatException || e is InvalidCastException || e is OverflowException || e is NullReferenceException)
         {
-            Output.WriteLine("? " + line + ": " + e);
+            Output.WriteLine("? " + line + ": " + e.Message);
             return true;
         }
         PlayerLoop.Frame();
