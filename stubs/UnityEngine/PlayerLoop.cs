@@ -125,15 +125,9 @@ namespace UnityEngine
                 Time.inFixed = false;
             }
             Call("Update");
-            foreach (MonoBehaviour b in behaviours.ToList())
-                foreach (Coroutine c in b.routines.ToList())
-                    if (b && b.gameObject.activeInHierarchy)
-                        c.Resume(false);
+            ResumeCoroutines(false);
             Call("LateUpdate");
-            foreach (MonoBehaviour b in behaviours.ToList())
-                foreach (Coroutine c in b.routines.ToList())
-                    if (b && b.gameObject.activeInHierarchy)
-                        c.Resume(true);
+            ResumeCoroutines(true);
             foreach (Action action in endOfFrame.ToList())
             {
                 endOfFrame.Remove(action);
@@ -144,6 +138,14 @@ namespace UnityEngine
             Input.Clear();
             PlayerPrefs.Flush();
             UnityEditor.EditorApplication.update?.Invoke();
+        }
+
+        static void ResumeCoroutines(bool endOfFrame)
+        {
+            foreach (MonoBehaviour b in behaviours.ToList())
+                foreach (Coroutine c in b.routines.ToList())
+                    if (b && b.gameObject.activeInHierarchy)
+                        c.Resume(endOfFrame);
         }
 
         static IEnumerable<MonoBehaviour> Live()
