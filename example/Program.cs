@@ -326,7 +326,7 @@ public static class Host
         PlayerLoop.Frame();
     }
 
-    static GameObject Named(string name)
+    public static GameObject Named(string name)
     {
         return PlayerLoop.AllObjects.Where(g => g.name == name).OrderBy(g => g.activeInHierarchy ? 0 : 1).FirstOrDefault()
             ?? throw new ArgumentException("no object named " + name);

@@ -11,11 +11,6 @@ namespace Game.Tests
     {
         const string Ready = ".ﺪﯿﻧﺰﺑ ﺍﺭ ﻎﯿﻠﺒﺗ ﻥﺪﯾﺩ ،ﺪﺷ ﻩﺩﺎﻣﺁ ﻎﯿﻠﺒﺗ", NoNetwork = "!ﺪﯿﻨﮐ ﮏﭼ ﺍﺭ ﺩﻮﺧ ﺖﻧﺮﺘﻨﯾﺍ ﺎﻔﻄﻟ";
 
-        static string[] Level(int i, params string[] more)
-        {
-            return new[] { "MenuLevel.LevelSet " + i, "Loading.LoadScreen 1", "wait 1" }.Concat(more).ToArray();
-        }
-
         void IDisposable.Dispose()
         {
             Tapsell.nextAnswer = Tapsell.Answer.Ad;

@@ -50,9 +50,20 @@ namespace Game.Tests
                 Host.Run(command);
         }
 
+        /// <summary>The commands that reach level <paramref name="index"/> from the garage, then the given ones.</summary>
+        protected static string[] Level(int index, params string[] more)
+        {
+            return new[] { "MenuLevel.LevelSet " + index, "Loading.LoadScreen 1", "wait 1" }.Concat(more).ToArray();
+        }
+
         protected static GameObject Obj(string name)
         {
-            return PlayerLoop.AllObjects.Where(g => g.name == name).OrderBy(g => g.activeInHierarchy ? 0 : 1).First();
+            return Host.Named(name);
+        }
+
+        protected static bool Shown(string name)
+        {
+            return Obj(name).activeInHierarchy;
         }
 
         protected static T Find<T>() where T : UnityEngine.Object

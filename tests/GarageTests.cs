@@ -16,11 +16,6 @@ namespace Game.Tests
             return Part(car, name).GetComponent<Renderer>().sharedMaterial?.name;
         }
 
-        static bool On(string name)
-        {
-            return Obj(name).activeInHierarchy;
-        }
-
         static RCC_CarControllerV3 Car(int car)
         {
             return Obj("Car" + car).GetComponent<RCC_CarControllerV3>();
@@ -31,15 +26,15 @@ namespace Game.Tests
         public void BrowsesToTheNextCarWithItsPriceLogoAndLockMenu()
         {
             Start("Menumanager.NextCar");
-            Assert.True(On("Car1"));
-            Assert.False(On("Car0"));
+            Assert.True(Shown("Car1"));
+            Assert.False(Shown("Car0"));
             Assert.Equal("250", Text("GoldText"));
             Assert.Equal("Logo1", Find<Menumanager>().CarsLogoMaterial.mainTexture.name);
-            Assert.True(On("lock_menu"));
-            Assert.False(On("upgrade_menu"));
+            Assert.True(Shown("lock_menu"));
+            Assert.False(Shown("upgrade_menu"));
             Run("Menumanager.PrevCar");
             Assert.Equal(0, PlayerPrefs.GetInt("Carid"));
-            Assert.True(On("upgrade_menu"));
+            Assert.True(Shown("upgrade_menu"));
             Assert.Equal("0", Text("GoldText"));
         }
 
@@ -47,10 +42,10 @@ namespace Game.Tests
         public void BrowsingStopsAtBothEndsAndStartShowsTheSavedCar()
         {
             Start("Menumanager.PrevCar");
-            Assert.True(On("Car0"));
+            Assert.True(Shown("Car0"));
             PlayerPrefs.SetInt("Carid", 22);
             Restart("Menumanager.NextCar");
-            Assert.True(On("Car22"));
+            Assert.True(Shown("Car22"));
             Assert.Equal(22, PlayerPrefs.GetInt("Carid"));
             Assert.Equal("5500", Text("GoldText"));
             Assert.Equal("Logo22", Find<Menumanager>().CarsLogoMaterial.mainTexture.name);
@@ -73,8 +68,8 @@ namespace Game.Tests
             PlayerPrefs.SetString("cityValue1", "55");
             PlayerPrefs.SetInt("City1value1", 5);
             Start("Menumanager.NextCar");
-            Assert.True(On("upgrade_menu"));
-            Assert.False(On("colorlock"));
+            Assert.True(Shown("upgrade_menu"));
+            Assert.False(Shown("colorlock"));
             Assert.StartsWith("Paint4", Mat(1, "Body"));
             Assert.True(Part(1, "Spoiler3").activeSelf);
             Assert.StartsWith("Paint4", Mat(1, "Spoiler3"));
@@ -96,7 +91,7 @@ namespace Game.Tests
             Assert.Equal(2, PlayerPrefs.GetInt("lock1"));
             Assert.Equal(50, Coins);
             Assert.Equal("50", Text("CoinText"));
-            Assert.True(On("upgrade_menu"));
+            Assert.True(Shown("upgrade_menu"));
         }
 
         [Fact]
@@ -104,11 +99,11 @@ namespace Game.Tests
         {
             Coins = 249;
             Start("Menumanager.NextCar", "Menumanager.BuyCar", "wait 4.4");
-            Assert.True(On("ErrorDialog"));
-            Assert.True(On("lock_menu"));
+            Assert.True(Shown("ErrorDialog"));
+            Assert.True(Shown("lock_menu"));
             Assert.Equal(249, Coins);
             Run("wait 0.2");
-            Assert.False(On("ErrorDialog"));
+            Assert.False(Shown("ErrorDialog"));
         }
 
         [Fact]
@@ -127,9 +122,9 @@ namespace Game.Tests
             Start("BuyObjectMenu.BuyColor 5", "BuyObjectMenu.CheckBuyedColorr 5");
             Assert.Equal(150, Coins);
             Assert.Equal("150", Text("CoinText"));
-            Assert.False(On("RimLock"));
-            Assert.True(On("RimMenu"));
-            Assert.False(On("selectcar"));
+            Assert.False(Shown("RimLock"));
+            Assert.True(Shown("RimMenu"));
+            Assert.False(Shown("selectcar"));
         }
 
         [Fact]
@@ -144,12 +139,12 @@ namespace Game.Tests
                 Coins = prices[i] - 1;
                 Run("BuyObjectMenu.BuyColor " + i);
                 Assert.Equal(prices[i] - 1, Coins);
-                Assert.True(On(locks[i]));
+                Assert.True(Shown(locks[i]));
                 Coins = prices[i];
                 Run("BuyObjectMenu.BuyColor " + i, "BuyObjectMenu.CheckBuyedColorr " + i);
                 Assert.Equal(0, Coins);
-                Assert.False(On(locks[i]));
-                Assert.True(On(menus[i]));
+                Assert.False(Shown(locks[i]));
+                Assert.True(Shown(menus[i]));
             }
         }
 
@@ -158,15 +153,15 @@ namespace Game.Tests
         {
             Coins = 120;
             Start("BuyObjectMenu.BuyColor 1", "BuyObjectMenu.BuyColor 0", "wait 4.1");
-            Assert.True(On("error"));
+            Assert.True(Shown("error"));
             Assert.Equal(0, Coins);
             Run("wait 0.2", "BuyObjectMenu.CheckBuyedColorr 0");
-            Assert.False(On("error"));
-            Assert.True(On("Colorlockitem"));
-            Assert.False(On("ColorMenu"));
+            Assert.False(Shown("error"));
+            Assert.True(Shown("Colorlockitem"));
+            Assert.False(Shown("ColorMenu"));
             Run("Menumanager.NextCar");
-            Assert.True(On("suspenlock"));
-            Assert.False(On("Colorlockitem"));
+            Assert.True(Shown("suspenlock"));
+            Assert.False(Shown("Colorlockitem"));
         }
 
         // G5
@@ -339,10 +334,10 @@ namespace Game.Tests
             string[] cars = { "Xantia", "Peg405", "Samand", "L90" };
             PlayerPrefs.SetInt("AllCar", 2);
             Start();
-            Assert.All(cars, c => Assert.True(On(c + "L") && !Obj(c).GetComponent<UnityEngine.UI.Button>().enabled));
+            Assert.All(cars, c => Assert.True(Shown(c + "L") && !Obj(c).GetComponent<UnityEngine.UI.Button>().enabled));
             PlayerPrefs.SetInt("AllCar", 3);
             Restart();
-            Assert.All(cars, c => Assert.True(!On(c + "L") && Obj(c).GetComponent<UnityEngine.UI.Button>().enabled));
+            Assert.All(cars, c => Assert.True(!Shown(c + "L") && Obj(c).GetComponent<UnityEngine.UI.Button>().enabled));
         }
 
         // G13
@@ -350,12 +345,12 @@ namespace Game.Tests
         public void UnlocksChoosesAndLoadsALevel()
         {
             Start("MenuLevel.UnlockLevel 3", "MenuLevel.LevelSet 3", "Load_level.Pause_menu true");
-            Assert.False(On("LevelLock3"));
+            Assert.False(Shown("LevelLock3"));
             Assert.True(Obj("LevelButton3").GetComponent<UnityEngine.UI.Button>().enabled);
-            Assert.False(On("LoadingScreenObj"));
+            Assert.False(Shown("LoadingScreenObj"));
             Assert.Equal(0, Time.timeScale);
             Run("Loading.LoadScreen 1");
-            Assert.True(On("LoadingScreenObj"));
+            Assert.True(Shown("LoadingScreenObj"));
             Assert.Equal(1, Time.timeScale);
             Run("wait 0.02");
             Assert.Equal(0.3f, Find<Loading>().slider.value);
@@ -368,13 +363,13 @@ namespace Game.Tests
         public void OnlyLevelZeroAndWonLevelsAreOpen()
         {
             Start();
-            Assert.False(On("LevelLock0"));
-            Assert.True(On("LevelLock2"));
+            Assert.False(Shown("LevelLock0"));
+            Assert.True(Shown("LevelLock2"));
             Assert.False(Obj("LevelButton2").GetComponent<UnityEngine.UI.Button>().enabled);
             PlayerPrefs.SetInt("Levell2", 2);
             Restart();
-            Assert.False(On("LevelLock2"));
-            Assert.True(On("LevelLock1"));
+            Assert.False(Shown("LevelLock2"));
+            Assert.True(Shown("LevelLock1"));
         }
 
         // G14
@@ -387,7 +382,7 @@ namespace Game.Tests
                 PlayerLoop.DeviceLines.Where(l => !l.StartsWith("Toast")));
             Assert.False(Car(0).canControl);
             Assert.True(Car(0).engineRunning);
-            Assert.True(On("settingmenu"));
+            Assert.True(Shown("settingmenu"));
         }
 
         [Fact]
@@ -395,7 +390,7 @@ namespace Game.Tests
         {
             Start("Menumanager.OnOffEngine", "Menumanager.OnOffEngine", "LoadCars.onchange", "LoadCars.onchange");
             Assert.False(Car(0).engineRunning);
-            Assert.False(On("settingmenu"));
+            Assert.False(Shown("settingmenu"));
             Run("Menumanager.downDestroy", "Loading.LoadScreen 1", "wait 1");
             Assert.Equal(1, PlayerLoop.ActiveScene);
             Assert.True(Obj("carsDestroy"));

@@ -6,13 +6,6 @@ namespace Game.Tests
 {
     public class LevelTests : GameTest
     {
-        void Level(int index, params string[] commands)
-        {
-            Start("MenuLevel.LevelSet " + index, "Loading.LoadScreen 1", "wait 1");
-            Run(commands);
-        }
-
-        static bool Shown(string name) { return Obj(name).activeInHierarchy; }
         static Rigidbody Body { get { return Find<GameplayManager>().RD; } }
         static RCC_CarControllerV3 Car { get { return Find<GameplayManager>().currentcar; } }
         static LevelManager Manager { get { return Find<LevelManager>(); } }
@@ -67,7 +60,7 @@ namespace Game.Tests
         [Fact]
         public void ParkingInAllFourCornersPaysUnlocksAndStopsTime()
         {
-            Level(0, "GameplayManager.PlayHorn", "enter Level0Corner1");
+            Start(Level(0, "GameplayManager.PlayHorn", "enter Level0Corner1"));
             Assert.Equal(Color.red, Paint("Spot0"));
             Assert.Equal(Color.red, Paint("ArrowMesh"));
             Run("exit Level0Corner1");
@@ -91,7 +84,7 @@ namespace Game.Tests
         public void WonLastLevelShowsAndPaysFiveAndHidesNextLevel()
         {
             PlayerPrefs.SetInt("LevelReloaded19", 2);
-            Level(19);
+            Start(Level(19));
             Assert.Equal("5", Text("RewardValue"));
             Assert.False(Shown("RewardAdMenu"));
             Run("enter Level19Corner1", "enter Level19Corner2", "enter Level19Corner3", "enter Level19Corner4");
@@ -102,7 +95,7 @@ namespace Game.Tests
         [Fact]
         public void SecondHitFailsTheLevelAndAdColisionResumes()
         {
-            Level(0, "GameplayManager.FixCarSpeed", "GameplayManager.PlayHorn", "hit");
+            Start(Level(0, "GameplayManager.FixCarSpeed", "GameplayManager.PlayHorn", "hit"));
             Assert.Equal("1/1", Text("Colision"));
             Assert.False(Shown("FaildMenu"));
             Run("hit");
@@ -118,7 +111,7 @@ namespace Game.Tests
         [Fact]
         public void TimerCountsDownFailsAtZeroAndAddTimesResumes()
         {
-            Level(19, "GameplayManager.FixCarSpeed", "LevelTimer.StartTimer", "wait 10");
+            Start(Level(19, "GameplayManager.FixCarSpeed", "LevelTimer.StartTimer", "wait 10"));
             Assert.True(Shown("Timermenu") && Shown("UserEndTimePanel"));
             Assert.Equal("02 : 24", Text("TimerText"));
             Assert.Equal("00 : 10", Text("yourTime"));
@@ -133,7 +126,7 @@ namespace Game.Tests
         [Fact]
         public void FuelDrainsWhileDrivingAndSurvivesReloads()
         {
-            Level(0, "key R", "wait 1", "GameplayManager.FixCarSpeed", "drive 2", "wait 10");
+            Start(Level(0, "key R", "wait 1", "GameplayManager.FixCarSpeed", "drive 2", "wait 10"));
             Assert.Equal(1f, Fuel);
             Assert.False(Shown("FuelAdPanel"));
             Run("drive 3", "wait 10", "key R", "wait 1");
@@ -152,7 +145,7 @@ namespace Game.Tests
         public void RepairGoldTakes25AndRepairs()
         {
             Coins = 30;
-            Level(0, "hit");
+            Start(Level(0, "hit"));
             Assert.True(Shown("RepairButton") && !Car.repaired);
             Assert.Equal("30", Text("GoldValue"));
             Run("CarRepairSystem.RepairGold", "wait 0.1");
@@ -164,7 +157,7 @@ namespace Game.Tests
         public void RepairGoldWithoutCoinsShowsTheStateFor2Seconds()
         {
             Coins = 24;
-            Level(0, "hit", "CarRepairSystem.RepairGold");
+            Start(Level(0, "hit", "CarRepairSystem.RepairGold"));
             UnityEngine.UI.Text state = Obj("State").GetComponent<UnityEngine.UI.Text>();
             Assert.True(state.enabled && state.text != "");
             Assert.Equal(24, Coins);
@@ -175,7 +168,7 @@ namespace Game.Tests
         [Fact]
         public void PauseRemoveCarsAndEveryReload()
         {
-            Level(0, "Load_level.Pause_menu true");
+            Start(Level(0, "Load_level.Pause_menu true"));
             Assert.True(Time.timeScale == 0 && Shown("menu"));
             Run("Load_level.Pause_menu false", "Load_level.Destroycars");
             Assert.True(Time.timeScale == 1 && !Shown("menu"));

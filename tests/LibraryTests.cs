@@ -10,12 +10,11 @@ namespace Game.Tests
 {
     public class LibraryTests : GameTest
     {
-        static readonly string[] Level = { "MenuLevel.LevelSet 0", "Loading.LoadScreen 1", "wait 1" };
 
         [Fact]
         public void LevelTerrainPartsListNeighbourAndAnimate()
         {
-            Start(Level);
+            Start(Level(0));
             TC_TerrainMeshArea area = Find<TC_TerrainMeshArea>();
             Assert.Equal(new[] { "MeshTerrain0", "MeshTerrain1", "MeshTerrain2" }, area.terrains.Select(t => t.t.name));
             Assert.False(area.refresh);
@@ -43,7 +42,7 @@ namespace Game.Tests
         [Fact]
         public void AutoGenerateAndMeshAreaRespondToChangeRepeatAndRefresh()
         {
-            Start(Level);
+            Start(Level(0));
             Run("AnimatedNode.SetActive false");
             TC_AutoGenerate generator = Find<TC_AutoGenerate>();
             int requests = TC.autoGenerateCount;

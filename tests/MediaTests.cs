@@ -10,7 +10,6 @@ namespace Game.Tests
 {
     public class MediaTests : GameTest
     {
-        static readonly string[] Level = { "MenuLevel.LevelSet 0", "Loading.LoadScreen 1", "wait 1" };
 
         static string[] Android { get { return PlayerLoop.DeviceLines.Where(l => l.StartsWith("android")).ToArray(); } }
 
@@ -200,7 +199,7 @@ namespace Game.Tests
         [Fact]
         public void DragOnTheCarTurnsTheLevelCameraAroundIt()
         {
-            Start(Level);
+            Start(Level(0));
             Run("drag 10 0", "wait 1");
             CarCamera camera = Find<CarCamera>();
             Assert.Equal((10f, 10f), (camera.x, camera.y));
@@ -212,7 +211,7 @@ namespace Game.Tests
         [Fact]
         public void SwitchCameraTogglesViewsAndFieldOfViewFollowsSpeed()
         {
-            Start(Level);
+            Start(Level(0));
             CarCamera camera = Find<CarCamera>();
             Run("CarCamera.SwitchCamera", "wait 2");
             Assert.Equal(("Top_View", 0f, .1f, 5f, 12f, 12f, 0f), (camera.CamraState, camera.OffsetCamY, camera.maxDistance, camera.yMinLimit, camera.yMaxLimit, camera.y, camera.x));
@@ -231,7 +230,7 @@ namespace Game.Tests
         [Fact]
         public void GameplayCameraOrbitsAndCameraPositionEasesTowardItsView()
         {
-            Start(Level);
+            Start(Level(0));
             CameraGameplay orbit = Find<CameraGameplay>();
             Run("drag 10 0");
             Assert.Equal(20f, orbit.transform.eulerAngles.y, 0.01f);
@@ -246,7 +245,7 @@ namespace Game.Tests
         [Fact]
         public void AmbienceRingsEveryThreeToTenSecondsAndThePropTurns()
         {
-            Start(Level);
+            Start(Level(0));
             AudioSource sound = Find<MatsuriSoundController>().GetComponent<AudioSource>();
             Transform prop = Find<RotateProp>().transform;
             float yaw = prop.eulerAngles.y;
