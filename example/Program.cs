@@ -78,9 +78,9 @@ public static class Scenes
     /// </summary>
     static readonly System.Text.RegularExpressions.Regex hidden = new System.Text.RegularExpressions.Regex("((?<!Up)[Mm]enu|[Pp]anel|Dialog|Loading(ScreenObj)?|ShowAD|error|ADD)$");
 
-    static void Fill(GameObject root)
+    static void Fill()
     {
-        foreach (MonoBehaviour script in root.GetComponentsInChildren<MonoBehaviour>(true))
+        foreach (MonoBehaviour script in PlayerLoop.AllObjects.SelectMany(g => g.GetComponents(typeof(MonoBehaviour))).ToList())
             foreach (FieldInfo f in script.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
             {
                 if (f.DeclaringType.Namespace?.StartsWith("UnityEngine") == true || (!f.IsPublic && f.GetCustomAttribute<SerializeField>() == null)
@@ -167,24 +167,25 @@ public static class Scenes
         Add<ScreenShot>("ScreenShot").androidStoragePath = Path.Combine(Application.persistentDataPath, "Pictures");
 
         GameObject pivot = new GameObject("CarPivot");
-        Camera camera = Add<Camera>("Main Camera");
-        camera.tag = "MainCamera";
+        Camera camera = MainCamera();
         camera.transform.position = new Vector3(0, 2, -5);
         camera.gameObject.AddComponent<DragMouseOrbit>().target = pivot.transform;
-        RotateArea();
-        foreach (GameObject root in PlayerLoop.AllObjects.Where(g => g.transform.parent == null).ToList())
-            Fill(root);
+        Fill();
         foreach (PelakInput plate in plates)
             foreach (FieldInfo f in typeof(PelakInput).GetFields().Where(f => f.Name.Contains("Custom") && f.Name != "CustomPelak"))
                 ((GameObject)f.GetValue(plate)).AddComponent<TextMesh>().transform.parent = plate.CustomPelak.transform;
     }
 
-    static void RotateArea()
+    /// <summary>The main camera, and the screen area tagged "Rotate" that a drag turns it over.</summary>
+    static Camera MainCamera()
     {
+        Camera camera = Add<Camera>("Main Camera");
+        camera.tag = "MainCamera";
         BoxCollider2D area = Add<BoxCollider2D>("RotateArea");
         area.tag = "Rotate";
         area.transform.position = new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
         area.size = new Vector2(Screen.width, Screen.height);
+        return camera;
     }
 
     static T FindFirst<T>() where T : Component
@@ -278,15 +279,13 @@ public static class Scenes
         matsuri.gameObject.AddComponent<AudioSource>();
         Set(matsuri, "MatsuriSounds", Make(4, i => AudioClip.Create("Matsuri" + i, 44100 * 2, 1, 44100, false)));
 
-        Camera camera = Add<Camera>("Main Camera");
-        camera.tag = "MainCamera";
+        Camera camera = MainCamera();
         CarCamera carCamera = camera.gameObject.AddComponent<CarCamera>();
         carCamera.playerRigid = chosen.GetComponent<Rigidbody>();
         carCamera.Follow = true;
         carCamera.PivotCam = chosen.transform;
         Add<ScreenResolution>("ScreenResolution").MainCamera = camera;
         Add<CameraGameplay>("CameraGameplay");
-        RotateArea();
         cameraPosition view = Add<cameraPosition>("cameraPosition");
         view.view = new GameObject("CameraView").transform;
         view.view.position = new Vector3(0, 10, -20);
@@ -306,8 +305,7 @@ public static class Scenes
         for (int i = 0; i < 3; i++)
             Child(area.gameObject, "MeshTerrain" + i);
         area.refresh = true;
-        foreach (GameObject root in PlayerLoop.AllObjects.Where(g => g.transform.parent == null).ToList())
-            Fill(root);
+        Fill();
         gameplay.horn.clip = AudioClip.Create("Horn", 44100, 1, 44100, false);
         timer.TimerText.transform.parent = manager.Timermenu.transform;
         timer.yourTime.transform.parent = manager.UserEndTimePanel.transform;
