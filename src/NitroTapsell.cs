@@ -27,23 +27,6 @@ public class NitroTapsell : MonoBehaviour {
         // set the tapsell key
         Tapsell.initialize("YOUR_TAPSELL_APP_KEY");
         Tapsell.setDebugMode(false);
-
-        // set reward listener
-        Tapsell.setRewardListener(result =>
-        {
-            Debug.Log("onFinished, adId:" + result.adId + ", zoneId:" + result.zoneId + ", completed:" + result.completed + ", rewarded:" + result.rewarded);
-            // if ad was skipped, you should not give reward
-            if (result.completed && result.rewarded)
-            {
-                state.text = "ﺪﺷ ﺖﻓﺎﯾﺭﺩ ﻩﺰﯾﺎﺟ";
-                ReqAd.SetActive(true);
-                ShowAD.SetActive(false);
-                Loading.SetActive(false);
-                TapsellDialog.SetActive(false);
-                state.text = "ﺵﺯﺍﺩﺮﭘ ﻝﺎﺣ ﺭﺩ";
-                PlayerPrefs.SetInt("FuelReward", 3);
-            }
-        });
     }
 
     /// <summary>
@@ -120,6 +103,22 @@ public class NitroTapsell : MonoBehaviour {
             showOptions.immersiveMode = true;
             showOptions.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
             showOptions.showDialog = true;
+            // set reward listener
+            Tapsell.setRewardListener(result =>
+            {
+                Debug.Log("onFinished, adId:" + result.adId + ", zoneId:" + result.zoneId + ", completed:" + result.completed + ", rewarded:" + result.rewarded);
+                // if ad was skipped, you should not give reward
+                if (result.completed && result.rewarded)
+                {
+                    state.text = "ﺪﺷ ﺖﻓﺎﯾﺭﺩ ﻩﺰﯾﺎﺟ";
+                    ReqAd.SetActive(true);
+                    ShowAD.SetActive(false);
+                    Loading.SetActive(false);
+                    TapsellDialog.SetActive(false);
+                    state.text = "ﺵﺯﺍﺩﺮﭘ ﻝﺎﺣ ﺭﺩ";
+                    PlayerPrefs.SetInt("FuelReward", 3);
+                }
+            });
             Tapsell.showAd(ad, showOptions);
             ReqAd.SetActive(true);
             ShowAD.SetActive(false);

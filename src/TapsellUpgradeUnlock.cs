@@ -24,23 +24,6 @@ public class TapsellUpgradeUnlock : MonoBehaviour
         Tapsell.initialize("YOUR_TAPSELL_APP_KEY");
 
         Tapsell.setDebugMode(false);
-        Tapsell.setRewardListener(delegate (TapsellAdFinishedResult result)
-        {
-            Debug.Log("onFinished, adId:" + result.adId + ", zoneId:" + result.zoneId + ", completed:" +
-                      result.completed + ", rewarded:" + result.rewarded);
-
-            if (result.completed && result.rewarded)
-            {
-                state.text = "ﺪﺷ ﺖﻓﺎﯾﺭﺩ ﻩﺰﯾﺎﺟ";
-                ReqAd.SetActive(true);
-                ShowAD.SetActive(false);
-                Loading.SetActive(false);
-
-                TapsellDialog.SetActive(false);
-                state.text = "ﺵﺯﺍﺩﺮﭘ ﻝﺎﺣ ﺭﺩ";
-                sporti.unlockk();
-            }
-        });
     }
 
     public void RequestAd()
@@ -94,6 +77,23 @@ public class TapsellUpgradeUnlock : MonoBehaviour
             showOptions.immersiveMode = true;
             showOptions.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
             showOptions.showDialog = true;
+            Tapsell.setRewardListener(delegate (TapsellAdFinishedResult result)
+            {
+                Debug.Log("onFinished, adId:" + result.adId + ", zoneId:" + result.zoneId + ", completed:" +
+                          result.completed + ", rewarded:" + result.rewarded);
+
+                if (result.completed && result.rewarded)
+                {
+                    state.text = "ﺪﺷ ﺖﻓﺎﯾﺭﺩ ﻩﺰﯾﺎﺟ";
+                    ReqAd.SetActive(true);
+                    ShowAD.SetActive(false);
+                    Loading.SetActive(false);
+
+                    TapsellDialog.SetActive(false);
+                    state.text = "ﺵﺯﺍﺩﺮﭘ ﻝﺎﺣ ﺭﺩ";
+                    sporti.unlockk();
+                }
+            });
             Tapsell.showAd(ad, showOptions);
             ReqAd.SetActive(true);
             ShowAD.SetActive(false);

@@ -41,17 +41,6 @@ public class TapsellVideo2 : MonoBehaviour
         Debug.Log("Tapsell Version: " + Tapsell.getVersion());
         Tapsell.setDebugMode(debugMode: false);
         Tapsell.setPermissionHandlerConfig(1);
-        Tapsell.setRewardListener(delegate (TapsellAdFinishedResult result)
-        {
-            Debug.Log("onFinished, adId:" + result.adId + ", zoneId:" + result.zoneId + ", completed:" + result.completed + ", rewarded:" + result.rewarded);
-            // Only views that were both completed and rewarded go on to server validation. Skipped
-            // views grant nothing.
-            if (result.completed && result.rewarded)
-            {
-                validateSuggestion(result.adId);
-                Loading.SetActive(false);
-            }
-        });
     }
 
     public void AddLevelRiwared()
@@ -154,6 +143,17 @@ public class TapsellVideo2 : MonoBehaviour
             tapsellShowOptions.immersiveMode = false;
             tapsellShowOptions.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
             tapsellShowOptions.showDialog = true;
+            Tapsell.setRewardListener(delegate (TapsellAdFinishedResult result)
+            {
+                Debug.Log("onFinished, adId:" + result.adId + ", zoneId:" + result.zoneId + ", completed:" + result.completed + ", rewarded:" + result.rewarded);
+                // Only views that were both completed and rewarded go on to server validation. Skipped
+                // views grant nothing.
+                if (result.completed && result.rewarded)
+                {
+                    validateSuggestion(result.adId);
+                    Loading.SetActive(false);
+                }
+            });
             Tapsell.showAd(ad, tapsellShowOptions);
         }
     }

@@ -32,16 +32,6 @@ public class TapsellVideo3 : MonoBehaviour
         Debug.Log("Tapsell Version: " + Tapsell.getVersion());
         Tapsell.setDebugMode(debugMode: false);
         Tapsell.setPermissionHandlerConfig(1);
-        Tapsell.setRewardListener(delegate (TapsellAdFinishedResult result)
-        {
-            Debug.Log("onFinished, adId:" + result.adId + ", zoneId:" + result.zoneId + ", completed:" + result.completed + ", rewarded:" + result.rewarded);
-            // Only completed and rewarded views are sent for validation.
-            if (result.completed && result.rewarded)
-            {
-                validateSuggestion(result.adId);
-                Loading.SetActive(value: false);
-            }
-        });
     }
 
     public void validateSuggestion(string suggestionId)
@@ -101,6 +91,16 @@ public class TapsellVideo3 : MonoBehaviour
             tapsellShowOptions.immersiveMode = false;
             tapsellShowOptions.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
             tapsellShowOptions.showDialog = true;
+            Tapsell.setRewardListener(delegate (TapsellAdFinishedResult result)
+            {
+                Debug.Log("onFinished, adId:" + result.adId + ", zoneId:" + result.zoneId + ", completed:" + result.completed + ", rewarded:" + result.rewarded);
+                // Only completed and rewarded views are sent for validation.
+                if (result.completed && result.rewarded)
+                {
+                    validateSuggestion(result.adId);
+                    Loading.SetActive(value: false);
+                }
+            });
             Tapsell.showAd(ad, tapsellShowOptions);
         }
     }

@@ -68,6 +68,19 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void EachRewardReachesTheAdThatWasShown()
+        {
+            PlayerPrefs.SetInt("Fuel", 3);
+            Start(Level(0, "NitroTapsell.RequestAd", "NitroTapsell.ShowAd", "wait 0.2"));
+            Assert.Equal(100, Find<FuelSystem>().FuelValue);
+            Restart(Level(19, "hit", "wait 0.1", "click RepairButton"));
+            int coins = Coins, reward = Find<LevelManager>().levelReward[19];
+            Run("TapsellVideo2.ReqVideoAd true", "wait 0.2");
+            Assert.Equal(coins + reward / 3, Coins);
+            Assert.False(Find<CarRepairSystem>().Currentcar.repaired);
+        }
+
+        [Fact]
         public void RepairAdRepairsTheCar()
         {
             Start(Level(0, "hit", "wait 0.1", "click RepairButton"));
