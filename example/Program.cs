@@ -169,6 +169,7 @@ public static class Scenes
         GameObject pivot = new GameObject("CarPivot");
         Camera camera = MainCamera();
         camera.transform.position = new Vector3(0, 2, -5);
+        camera.transform.LookAt(pivot.transform);
         camera.gameObject.AddComponent<DragMouseOrbit>().target = pivot.transform;
         Fill();
         foreach (PelakInput plate in plates)
@@ -343,7 +344,7 @@ public static class Host
         return System.Convert.ChangeType(arg, p.ParameterType, CultureInfo.InvariantCulture);
     }
 
-    /// <summary>Runs one command line; returns false on quit.</summary>
+    /// <summary>Runs one command line; returns false on quit, or after the frame in which the game quit.</summary>
     public static bool Run(string line)
     {
         string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
@@ -365,7 +366,16 @@ public static class Host
                 case "click":
                     Button button = Named(arg).GetComponent<Button>();
                     if (button != null && button.enabled && button.gameObject.activeInHierarchy)
-                        button.onClick.Invoke();
+                    {
+                        try
+                        {
+                            button.onClick.Invoke();
+                        }
+                        catch (Exception e)
+                        {
+                            Debug.LogException(e);
+                        }
+                    }
                     else
                         Output.WriteLine("the button " + arg + " does not respond");
                     break;
@@ -410,7 +420,7 @@ public static class Host
             return true;
         }
         PlayerLoop.Frame();
-        return true;
+        return !PlayerLoop.Quitting;
     }
 
     static void Call(string command, string arg)

@@ -94,6 +94,7 @@ public class DragMouseOrbit : MonoBehaviour
         }
         if (target)
         {
+            InitMoveCamera();
             if (Input.touchCount == 1 && isMoveing)
             {
                 // Velocity builds up across frames, and the yaw part scales with distance.

@@ -158,16 +158,15 @@ namespace Game.Tests
             Transform cam = Camera.main.transform;
             Assert.Equal(10.1f, cam.eulerAngles.y, 0.01f);
             Assert.Equal(5f, cam.position.magnitude, 0.001f);
-            Run("wait 2.9");
-            float dragYaw = cam.eulerAngles.y;
-            Run("wait 5");
+            Run("wait 7.9");
             float yaw = cam.eulerAngles.y;
             Run("wait 0.02");
             Assert.Equal(0.08f, cam.eulerAngles.y - yaw, 0.002f);
             Assert.Equal(5f, cam.position.magnitude, 0.001f);
             Assert.True(Vector3.Dot(cam.forward, -cam.position.normalized) > 0.9999f);
+            yaw = cam.eulerAngles.y;
             Run("drag 5 0");
-            Assert.Equal(dragYaw + 10, cam.eulerAngles.y, 0.2f);
+            Assert.Equal(10f, cam.eulerAngles.y - yaw, 0.2f);
         }
 
         void Pinch(float spread)

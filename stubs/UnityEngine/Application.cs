@@ -52,6 +52,7 @@ namespace UnityEngine
         public static void Quit()
         {
             PlayerLoop.Device("Quit");
+            PlayerLoop.Quitting = true;
         }
     }
 

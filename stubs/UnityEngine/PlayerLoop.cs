@@ -28,6 +28,9 @@ namespace UnityEngine
         /// <summary>Every device or OS event (intent, toast, URL, quit) printed so far, for tests to read.</summary>
         public static readonly List<string> DeviceLines = new List<string>();
 
+        /// <summary>Set by Application.Quit; the player ends after the frame that asked.</summary>
+        public static bool Quitting;
+
         public static IEnumerable<GameObject> AllObjects { get { return Objects; } }
 
         public static void AddScene(int buildIndex, string name, Action build)
@@ -52,6 +55,7 @@ namespace UnityEngine
             endOfFrame.Clear();
             loads.Clear();
             DeviceLines.Clear();
+            Quitting = false;
             pendingScene = ActiveScene = -1;
             fixedTime = 0;
             Time.Reset();
