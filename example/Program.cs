@@ -71,13 +71,14 @@ public static class Scenes
         return car;
     }
 
+    /// <summary>The field names of the menus, panels and dialogs that a scene starts hidden.</summary>
+    static readonly System.Text.RegularExpressions.Regex hidden = new System.Text.RegularExpressions.Regex("((?<!Up)[Mm]enu|[Pp]anel|Dialog|Loading(ScreenObj)?|ShowAD|error|ADD)$");
+
     /// <summary>
     /// Fills the fields that a scene would have set and this builder left unset: a reference to a
     /// script points at the one instance in the scene; an engine component or a plain object gets
     /// a new child object named after the field; a material, texture or clip a blank placeholder.
     /// </summary>
-    static readonly System.Text.RegularExpressions.Regex hidden = new System.Text.RegularExpressions.Regex("((?<!Up)[Mm]enu|[Pp]anel|Dialog|Loading(ScreenObj)?|ShowAD|error|ADD)$");
-
     static void Fill()
     {
         foreach (MonoBehaviour script in PlayerLoop.AllObjects.SelectMany(g => g.GetComponents(typeof(MonoBehaviour))).ToList())
