@@ -42,6 +42,7 @@ public class BuyObjectMenu : MonoBehaviour {
 	const int Camber_Price=180;
 	// CarID
 	public int caridd;
+	int errorShown;
 	// Menu Buttons
 	public Button color;
 	public Button suspen;
@@ -444,8 +445,7 @@ public class BuyObjectMenu : MonoBehaviour {
 				Colorlockitem.SetActive (true);
 
 				error.SetActive(true);
-				// Each failed attempt starts its own timer, and the first timer to finish hides
-				// the error, even one shown later.
+				// Each failed attempt starts its own timer; the latest one hides the error.
 				StartCoroutine(Disable());
 				// idupdate closes the prompt opened above, so after a failed purchase only the
 				// error stays visible.
@@ -625,8 +625,12 @@ public class BuyObjectMenu : MonoBehaviour {
 	/// Hides the purchase error 4.2 seconds after it appears.
 	/// </summary>
 	IEnumerator Disable(){
+		int shown = ++errorShown;
 		yield return new WaitForSeconds(4.2f);
 
+		// A later failed purchase shows the error anew, and only its own timer hides it.
+		if (shown != errorShown)
+			yield break;
 		error.SetActive(false);
 	}
 }

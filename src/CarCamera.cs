@@ -54,7 +54,7 @@ public float f;
 		raycastLayers = ~ignoreLayers;
 		if(GetComponent<Rigidbody>()){
 					GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezeRotationX ;
-					GetComponent<Rigidbody> ().constraints = RigidbodyConstraints.FreezeRotationZ;
+					GetComponent<Rigidbody> ().constraints |= RigidbodyConstraints.FreezeRotationZ;
 				}
          currDistance = maxDistance;
 		 newPosition = PivotCam.position;
@@ -175,6 +175,7 @@ public float f;
 			CamraState = "Prespective_View" ;
 			OffsetCamY = 1f;
 			maxDistance = 7f;
+			minDistance = 5f;
 			yMaxLimit = 8f;
 			yMinLimit  = 0f;
 			y = 2f;
@@ -182,6 +183,7 @@ public float f;
 		}else { CamraState = "Top_View" ;
 			OffsetCamY = 0;
 			maxDistance = .1f;
+			minDistance = .1f;
 			yMaxLimit = 12f;
 			yMinLimit  = 5f;
 			y = 12f;

@@ -19,7 +19,9 @@ public class Colision : MonoBehaviour
     void OnCollisionEnter()
     {
 
-        StartCoroutine(Wait());
+        // The engine still sends collisions to a disabled component, so a failed level ignores them here.
+        if (enabled)
+            StartCoroutine(Wait());
     }
     IEnumerator Wait()
     {
@@ -29,6 +31,7 @@ public class Colision : MonoBehaviour
         {
             Lvlmanager.ColisionCount++;
         }
+        PlayerPrefs.SetInt("colision", Lvlmanager.ColisionCount);
         // When the level fails, the saved count resets to 0 and this component is disabled, so
         // later hits are ignored.
         if (Lvlmanager.ColisionCount == 2)
@@ -43,7 +46,6 @@ public class Colision : MonoBehaviour
         }
         
       
-        PlayerPrefs.SetInt("colision", Lvlmanager.ColisionCount);
         yield return new WaitForSeconds(1.5f);
 
         

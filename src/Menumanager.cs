@@ -29,6 +29,7 @@ public class Menumanager : MonoBehaviour {
 	public SetPelak setPelak;
 	public Vector3 pos;
 	public 	int[] CarsPrice;
+	int errorShown;
 
 	public Text GoldText;
 	public AudioSource OnItemPursh;
@@ -84,6 +85,7 @@ public class Menumanager : MonoBehaviour {
 	   		// The id is saved so that Start and every later call read this car back.
 	   		PlayerPrefs.SetInt("Carid",CarID);
 			
+			Cars[CarID - 1].transform.position -= pos;
 			Cars[CarID].transform.position += pos;
 			updateiD();
 		}
@@ -99,6 +101,7 @@ public class Menumanager : MonoBehaviour {
 	   		Cars[CarID + 1].SetActive(false);
 			PlayerPrefs.SetInt("Carid",CarID);
 
+			Cars[CarID + 1].transform.position -= pos;
 			Cars[CarID].transform.position += pos;
 			updateiD();
 		}
@@ -147,8 +150,12 @@ public class Menumanager : MonoBehaviour {
 	/// Hides the error dialog 4.5 seconds after a failed purchase.
 	/// </summary>
 	IEnumerator Disable(){
+		int shown = ++errorShown;
 		yield return new WaitForSeconds(4.5f);
 				
+		// A later failed purchase shows the dialog anew, and only its own timer hides it.
+		if (shown != errorShown)
+			yield break;
 		ErrorDialog.SetActive(true);
 		ErrorDialog.SetActive (false);
 

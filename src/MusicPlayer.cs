@@ -33,7 +33,8 @@ public class MusicPlayer : MonoBehaviour
             audioSource.volume = 0.24f;
         }
 
-        // Only StopAudio writes the value 3, so a pause carries over to the next session.
+        // Only StopAudio writes the value 3 and playing again clears it, so a pause carries over
+        // to the next session.
         if (PlayerPrefs.GetInt("PauseAudio") == 3)
         {
             audioSource.Pause();
@@ -88,6 +89,7 @@ public class MusicPlayer : MonoBehaviour
         if (stop)
         {
             stop = false;
+            PlayerPrefs.SetInt("PauseAudio", 0);
         }
 
 

@@ -99,6 +99,9 @@ public class MusicPlayer3 : MonoBehaviour
 	}
     void Seek(SeekDirection d)
     {
+        // Before the first load there is nothing to step through, and the index stays 0.
+        if (clips.Count == 0)
+            return;
         switch (d)
         {
 			
@@ -151,6 +154,7 @@ public class MusicPlayer3 : MonoBehaviour
     {
         yield return new WaitForSeconds(time);
         PlayCurrent();
+        Loading.SetActive(false);
     
     }
 
@@ -194,7 +198,6 @@ public class MusicPlayer3 : MonoBehaviour
             }
         PlayerPrefs.SetInt("IsLoaded",3);
         StartCoroutine(StartSound(0.5f));
-        Loading.SetActive(false);
     }
 
 	bool IsValidFileType(string fileName)

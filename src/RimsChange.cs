@@ -48,22 +48,22 @@ public class RimsChange : MonoBehaviour {
 
 			// Assigning Renderer.material replaces the material on that renderer only. Other
 			// wheels and other cars that share the source material are not changed.
-			RimsInput[CarID].DefultRim [i].GetComponentInChildren<MeshRenderer> ().material = color [ColorId];
-			RimsInput[CarID].Rim1 [i].GetComponentInChildren<MeshRenderer> ().material = color [ColorId];
-			RimsInput[CarID].Rim2 [i].GetComponentInChildren<MeshRenderer> ().material = color [ColorId];
-			RimsInput[CarID].Rim3 [i].GetComponentInChildren<MeshRenderer> ().material = color [ColorId];
-			RimsInput[CarID].Rim4 [i].GetComponentInChildren<MeshRenderer> ().material = color [ColorId];
-			RimsInput[CarID].Rim5 [i].GetComponentInChildren<MeshRenderer> ().material = color [ColorId];
-			RimsInput[CarID].Rim6 [i].GetComponentInChildren<MeshRenderer> ().material = color [ColorId];
-			RimsInput[CarID].Rim7 [i].GetComponentInChildren<MeshRenderer> ().material = color [ColorId];
-			RimsInput[CarID].Rim8 [i].GetComponentInChildren<MeshRenderer> ().material = color [ColorId];
-			RimsInput[CarID].Rim9 [i].GetComponentInChildren<MeshRenderer> ().material = color [ColorId];
-			RimsInput[CarID].Rim10 [i].GetComponentInChildren<MeshRenderer> ().material = color [ColorId];
-			RimsInput[CarID].Rim11 [i].GetComponentInChildren<MeshRenderer> ().material = color [ColorId];
-			RimsInput[CarID].Rim12 [i].GetComponentInChildren<MeshRenderer> ().material = color [ColorId];
-			RimsInput[CarID].Rim13 [i].GetComponentInChildren<MeshRenderer> ().material = color [ColorId];
-			RimsInput[CarID].Rim14 [i].GetComponentInChildren<MeshRenderer> ().material = color [ColorId];
-			RimsInput[CarID].Rim15 [i].GetComponentInChildren<MeshRenderer> ().material = color [ColorId];
+			RimsInput[CarID].DefultRim [i].GetComponentInChildren<MeshRenderer> (true).material = color [ColorId];
+			RimsInput[CarID].Rim1 [i].GetComponentInChildren<MeshRenderer> (true).material = color [ColorId];
+			RimsInput[CarID].Rim2 [i].GetComponentInChildren<MeshRenderer> (true).material = color [ColorId];
+			RimsInput[CarID].Rim3 [i].GetComponentInChildren<MeshRenderer> (true).material = color [ColorId];
+			RimsInput[CarID].Rim4 [i].GetComponentInChildren<MeshRenderer> (true).material = color [ColorId];
+			RimsInput[CarID].Rim5 [i].GetComponentInChildren<MeshRenderer> (true).material = color [ColorId];
+			RimsInput[CarID].Rim6 [i].GetComponentInChildren<MeshRenderer> (true).material = color [ColorId];
+			RimsInput[CarID].Rim7 [i].GetComponentInChildren<MeshRenderer> (true).material = color [ColorId];
+			RimsInput[CarID].Rim8 [i].GetComponentInChildren<MeshRenderer> (true).material = color [ColorId];
+			RimsInput[CarID].Rim9 [i].GetComponentInChildren<MeshRenderer> (true).material = color [ColorId];
+			RimsInput[CarID].Rim10 [i].GetComponentInChildren<MeshRenderer> (true).material = color [ColorId];
+			RimsInput[CarID].Rim11 [i].GetComponentInChildren<MeshRenderer> (true).material = color [ColorId];
+			RimsInput[CarID].Rim12 [i].GetComponentInChildren<MeshRenderer> (true).material = color [ColorId];
+			RimsInput[CarID].Rim13 [i].GetComponentInChildren<MeshRenderer> (true).material = color [ColorId];
+			RimsInput[CarID].Rim14 [i].GetComponentInChildren<MeshRenderer> (true).material = color [ColorId];
+			RimsInput[CarID].Rim15 [i].GetComponentInChildren<MeshRenderer> (true).material = color [ColorId];
 
 
 
@@ -514,22 +514,22 @@ public class RimsChange : MonoBehaviour {
 				
 
 
-				RimsInput[CarID].DefultRim [i].GetComponentInChildren<MeshRenderer> ().material = color [RimColor];
-				RimsInput[CarID].Rim1 [i].GetComponentInChildren<MeshRenderer> ().material = color [RimColor];
-				RimsInput[CarID].Rim2 [i].GetComponentInChildren<MeshRenderer> ().material = color [RimColor];
-				RimsInput[CarID].Rim3 [i].GetComponentInChildren<MeshRenderer> ().material = color [RimColor];
-				RimsInput[CarID].Rim4 [i].GetComponentInChildren<MeshRenderer> ().material = color [RimColor];
-				RimsInput[CarID].Rim5 [i].GetComponentInChildren<MeshRenderer> ().material = color [RimColor];
-				RimsInput[CarID].Rim6 [i].GetComponentInChildren<MeshRenderer> ().material = color [RimColor];
-				RimsInput[CarID].Rim7 [i].GetComponentInChildren<MeshRenderer> ().material = color [RimColor];
-				RimsInput[CarID].Rim8 [i].GetComponentInChildren<MeshRenderer> ().material = color [RimColor];
-				RimsInput[CarID].Rim9 [i].GetComponentInChildren<MeshRenderer> ().material = color [RimColor];
-				RimsInput[CarID].Rim10 [i].GetComponentInChildren<MeshRenderer> ().material = color [RimColor];
-				RimsInput[CarID].Rim11 [i].GetComponentInChildren<MeshRenderer> ().material = color [RimColor];
-				RimsInput[CarID].Rim12 [i].GetComponentInChildren<MeshRenderer> ().material = color [RimColor];
-				RimsInput[CarID].Rim13 [i].GetComponentInChildren<MeshRenderer> ().material = color [RimColor];
-				RimsInput[CarID].Rim14 [i].GetComponentInChildren<MeshRenderer> ().material = color [RimColor];
-				RimsInput[CarID].Rim15 [i].GetComponentInChildren<MeshRenderer> ().material = color [RimColor];
+				RimsInput[CarID].DefultRim [i].GetComponentInChildren<MeshRenderer> (true).material = color [RimColor];
+				RimsInput[CarID].Rim1 [i].GetComponentInChildren<MeshRenderer> (true).material = color [RimColor];
+				RimsInput[CarID].Rim2 [i].GetComponentInChildren<MeshRenderer> (true).material = color [RimColor];
+				RimsInput[CarID].Rim3 [i].GetComponentInChildren<MeshRenderer> (true).material = color [RimColor];
+				RimsInput[CarID].Rim4 [i].GetComponentInChildren<MeshRenderer> (true).material = color [RimColor];
+				RimsInput[CarID].Rim5 [i].GetComponentInChildren<MeshRenderer> (true).material = color [RimColor];
+				RimsInput[CarID].Rim6 [i].GetComponentInChildren<MeshRenderer> (true).material = color [RimColor];
+				RimsInput[CarID].Rim7 [i].GetComponentInChildren<MeshRenderer> (true).material = color [RimColor];
+				RimsInput[CarID].Rim8 [i].GetComponentInChildren<MeshRenderer> (true).material = color [RimColor];
+				RimsInput[CarID].Rim9 [i].GetComponentInChildren<MeshRenderer> (true).material = color [RimColor];
+				RimsInput[CarID].Rim10 [i].GetComponentInChildren<MeshRenderer> (true).material = color [RimColor];
+				RimsInput[CarID].Rim11 [i].GetComponentInChildren<MeshRenderer> (true).material = color [RimColor];
+				RimsInput[CarID].Rim12 [i].GetComponentInChildren<MeshRenderer> (true).material = color [RimColor];
+				RimsInput[CarID].Rim13 [i].GetComponentInChildren<MeshRenderer> (true).material = color [RimColor];
+				RimsInput[CarID].Rim14 [i].GetComponentInChildren<MeshRenderer> (true).material = color [RimColor];
+				RimsInput[CarID].Rim15 [i].GetComponentInChildren<MeshRenderer> (true).material = color [RimColor];
 
 		
 

@@ -14,7 +14,7 @@ public class ScreenShot : MonoBehaviour
     {
         get
         {
-            return System.DateTime.Now.ToString("yyyy-MMdd-HHmm-ss");
+            return System.DateTime.Now.ToString("yyyy-MMdd-HHmm-ss-fff");
         }
     }
     
@@ -194,8 +194,8 @@ public class ScreenShot : MonoBehaviour
         {
             Directory.CreateDirectory(androidStoragePath);
         }
-        // Timestamp "yyyy-MMdd-HHmm-ss" gives names like 2ndGearTraffic2024-0315-1432-07.png, so
-        // two shares within the same second collide and File.Move throws.
+        // Timestamp "yyyy-MMdd-HHmm-ss-fff" gives names like 2ndGearTraffic2024-0315-1432-07-153.png,
+        // so two shares a moment apart get names of their own.
         string externalPath = Path.Combine(androidStoragePath, "2ndGearTraffic" + Timestamp + ".png");
         // Move, not copy, so the temporary path is free for the next capture.
         File.Move(TemporaryScreenshotPath, externalPath);
@@ -231,7 +231,7 @@ public class ScreenShot : MonoBehaviour
         AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject>("parse", "file://" + imagePath);
 
         intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_STREAM"), uriObject);
-        intentObject.Call<AndroidJavaObject>("setType", "image/png");
+        intentObject.Call<AndroidJavaObject>("setType", imagePath.EndsWith(".jpg") ? "image/jpeg" : "image/png");
 
         intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), shareText);
 

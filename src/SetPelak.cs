@@ -101,6 +101,8 @@ public class SetPelak : MonoBehaviour {
 	}
 
 	public void ReturnToDefult(){
+		// Read again, as in SavePelak, so the car shown now is the one reset.
+		CarID = PlayerPrefs.GetInt ("Carid");
 		PlayerPrefs.SetInt ("isDefult"+CarID , 1);
 		IsDefult = true;
 		// The custom-plate keys are kept, so saving again later restores them; only the flag is

@@ -44,17 +44,17 @@ public class SpoilerSystem : MonoBehaviour {
 		// GetInt returns 0 when "Carid" was never written, so a first run uses car 0.
 		CarID = PlayerPrefs.GetInt("Carid");
 
-		defult[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp1[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp2[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp3[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp4[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp5[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp6[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp7[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp8[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp9[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp10[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
+		defult[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp1[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp2[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp3[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp4[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp5[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp6[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp7[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp8[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp9[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp10[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
 
     }
 	void Start () {
@@ -63,17 +63,17 @@ public class SpoilerSystem : MonoBehaviour {
 		// which is the default spoiler.
 		var iddd = PlayerPrefs.GetInt("spoilerr"+CarID);
 
-		defult[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp1[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp2[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp3[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp4[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp5[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp6[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp7[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp8[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp9[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp10[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
+		defult[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp1[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp2[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp3[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp4[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp5[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp6[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp7[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp8[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp9[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp10[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
 
 		// Each case leaves exactly one of the eleven active. A stored value outside 0 to 10
 		// matches no case, and then every spoiler keeps its scene state.
@@ -616,17 +616,17 @@ public class SpoilerSystem : MonoBehaviour {
 
 		// All eleven are repainted, not only the active one. A later switch then shows the body
 		// paint without another repaint, as long as the body material is unchanged.
-		defult[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp1[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp2[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp3[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp4[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp5[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp6[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp7[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp8[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp9[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
-		sp10[CarID].GetComponentInChildren<Renderer>().material = changemat.body[CarID].GetComponent<Renderer>().material;
+		defult[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp1[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp2[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp3[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp4[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp5[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp6[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp7[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp8[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp9[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
+		sp10[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
 	}
  
 }

@@ -36,6 +36,11 @@ namespace Game.Tests
             Assert.Equal(0, PlayerPrefs.GetInt("Carid"));
             Assert.True(Shown("upgrade_menu"));
             Assert.Equal("0", Text("GoldText"));
+            Find<Menumanager>().pos = new Vector3(1, 0, 0);
+            Run("Menumanager.NextCar", "Menumanager.PrevCar");
+            Vector3 spot = Obj("Car0").transform.position;
+            Run("Menumanager.NextCar", "Menumanager.PrevCar");
+            Assert.True(spot == Obj("Car0").transform.position);
         }
 
         [Fact]

@@ -87,7 +87,7 @@ namespace Game.Tests
             {
                 Mp3(music, "a.mp3", 39);
                 Mp3(music, "b.mp3", 77);
-                Start("click Play");
+                Start("click Next");
                 MusicPlayer3 player = Find<MusicPlayer3>();
                 string[] names = player.clips.Select(c => c.name).ToArray();
                 Assert.Equal(new[] { "a.mp3", "b.mp3" }, names.OrderBy(n => n));
@@ -128,7 +128,7 @@ namespace Game.Tests
         {
             Start("ScreenShot.ShareRecord", "wait 0.5");
             string shot = Assert.Single(Directory.GetFiles(Path.Combine(Data, "Pictures")));
-            Assert.Matches(@"2ndGearTraffic\d{4}-\d{4}-\d{4}-\d{2}\.png$", shot);
+            Assert.Matches(@"2ndGearTraffic\d{4}-\d{4}-\d{4}-\d{2}-\d{3}\.png$", shot);
             byte[] png = File.ReadAllBytes(shot);
             Assert.Equal(new byte[] { 137, 80, 78, 71, 0, 0, 5, 0, 0, 0, 2, 208 }, png.Take(4).Concat(png.Skip(16).Take(8)));
             Assert.False(File.Exists(Path.Combine(Data, "2ndGearTraffic.png")));
@@ -146,7 +146,7 @@ namespace Game.Tests
         {
             Start("ScreenShot.ShareFriendReagent", "wait 0.2");
             string line = Assert.Single(Android);
-            Assert.StartsWith("android.app.Activity.startActivity {action=android.intent.action.CHOOSER, title=, intent={action=android.intent.action.SEND, type=image/png, extra android.intent.extra.STREAM=file://"
+            Assert.StartsWith("android.app.Activity.startActivity {action=android.intent.action.CHOOSER, title=, intent={action=android.intent.action.SEND, type=image/jpeg, extra android.intent.extra.STREAM=file://"
                 + Path.Combine(Data, "poster.jpg") + ", extra android.intent.extra.TEXT=سلام\n", line);
             Assert.EndsWith("ad=R-}}", line);
         }
@@ -213,10 +213,10 @@ namespace Game.Tests
             Start(Level(0));
             CarCamera camera = Find<CarCamera>();
             Run("CarCamera.SwitchCamera", "wait 2");
-            Assert.Equal(("Top_View", 0f, .1f, 5f, 12f, 12f, 0f), (camera.CamraState, camera.OffsetCamY, camera.maxDistance, camera.yMinLimit, camera.yMaxLimit, camera.y, camera.x));
-            Assert.InRange(camera.transform.eulerAngles.x, 60f, 70f);
+            Assert.Equal(("Top_View", 0f, .1f, .1f, 5f, 12f, 12f, 0f), (camera.CamraState, camera.OffsetCamY, camera.minDistance, camera.maxDistance, camera.yMinLimit, camera.yMaxLimit, camera.y, camera.x));
+            Assert.InRange(camera.transform.eulerAngles.x, 89f, 90f);
             Run("CarCamera.SwitchCamera");
-            Assert.Equal(("Prespective_View", 1f, 7f, 0f, 8f, 2f, 0f), (camera.CamraState, camera.OffsetCamY, camera.maxDistance, camera.yMinLimit, camera.yMaxLimit, camera.y, camera.x));
+            Assert.Equal(("Prespective_View", 1f, 5f, 7f, 0f, 8f, 2f, 0f), (camera.CamraState, camera.OffsetCamY, camera.minDistance, camera.maxDistance, camera.yMinLimit, camera.yMaxLimit, camera.y, camera.x));
             Camera view = camera.GetComponent<Camera>();
             Run("drive 90");
             Assert.Equal(60f, view.fieldOfView, 0.01f);

@@ -204,11 +204,11 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Sends a message to every enabled behaviour of an active object (triggers, collisions).</summary>
+        /// <summary>Sends a message to every behaviour of an active object, disabled ones too, as the engine does with triggers and collisions.</summary>
         public static void SendTo(GameObject go, string message, object arg = null)
         {
             foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().ToList())
-                if (b.enabled && go.activeInHierarchy)
+                if (go.activeInHierarchy)
                     Send(b, message, arg);
         }
 
