@@ -21,7 +21,6 @@ namespace Game.Tests
             return Obj("Car" + car).GetComponent<RCC_CarControllerV3>();
         }
 
-        // G1
         [Fact]
         public void BrowsesToTheNextCarWithItsPriceLogoAndLockMenu()
         {
@@ -87,7 +86,6 @@ namespace Game.Tests
             Assert.Equal("5", Text("City1text"));
         }
 
-        // G2
         [Fact]
         public void BuysTheCarWithEnoughCoins()
         {
@@ -119,7 +117,6 @@ namespace Game.Tests
             Assert.Equal(0, PlayerPrefs.GetInt("lock17"));
         }
 
-        // G4
         [Fact]
         public void BuysRimsAndOpensTheirMenu()
         {
@@ -169,7 +166,6 @@ namespace Game.Tests
             Assert.False(Shown("Colorlockitem"));
         }
 
-        // G5
         [Fact]
         public void PaintsTheBodyAndItsSpoilers()
         {
@@ -190,7 +186,6 @@ namespace Game.Tests
             Assert.StartsWith("Paint3", Mat(0, "Spoiler0"));
         }
 
-        // G6
         [Fact]
         public void ShowsTheChosenSpoiler()
         {
@@ -209,7 +204,6 @@ namespace Game.Tests
             Assert.False(Part(0, "Spoiler0").activeSelf);
         }
 
-        // G7
         [Fact]
         public void SetsAndColoursTheRims()
         {
@@ -237,7 +231,6 @@ namespace Game.Tests
             Assert.Equal("RimColor2", Mat(0, "Rim3_1"));
         }
 
-        // G8
         [Fact]
         public void SavesACustomPlate()
         {
@@ -291,7 +284,6 @@ namespace Game.Tests
             Assert.Equal(2, PlayerPrefs.GetInt("City1value0"));
         }
 
-        // G9, G10
         [Fact]
         public void SuspensionSliderSetsBothSpringsOfTheAxle()
         {
@@ -325,7 +317,6 @@ namespace Game.Tests
             Assert.Equal(0.2f, Find<CarCamber>().FrontSlider.value);
         }
 
-        // G12
         [Fact]
         public void ChosenCarIsTheOnlyOneInTheLevel()
         {
@@ -345,7 +336,6 @@ namespace Game.Tests
             Assert.All(cars, c => Assert.True(!Shown(c + "L") && Obj(c).GetComponent<UnityEngine.UI.Button>().enabled));
         }
 
-        // G13
         [Fact]
         public void UnlocksChoosesAndLoadsALevel()
         {
@@ -377,7 +367,6 @@ namespace Game.Tests
             Assert.True(Shown("LevelLock1"));
         }
 
-        // G14
         [Fact]
         public void MenuActionsReachTheDevice()
         {
