@@ -52,7 +52,7 @@ public class CameraGameplay : MonoBehaviour
 
 	private float maxSpeed = 4f;
 	float timeToAutoRotate =2.0f;
-	float w8timeToAutoRotate =3.0f;
+	float waitTimeToAutoRotate =3.0f;
 
    
     // Use this for initialization
@@ -142,9 +142,7 @@ public class CameraGameplay : MonoBehaviour
 			// Keeps the pitch between yMinLimit and yMaxLimit.
 			rotationXAxis = DragMouseOrbit.ClampAngle (rotationXAxis, yMinLimit, yMaxLimit);
 
-			Quaternion fromRotation = Quaternion.Euler (transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, 0);
-			Quaternion toRotation = Quaternion.Euler (rotationXAxis, rotationYAxis, 0);
-			Quaternion rotation = toRotation;
+			Quaternion rotation = Quaternion.Euler (rotationXAxis, rotationYAxis, 0);
 
 
 
@@ -194,10 +192,10 @@ public class CameraGameplay : MonoBehaviour
 
 			
 			// Find the difference in the distances between each frame.
-			float deltaMagnitudeDiff1 = prevTouchDeltaMag - touchDeltaMag;
+			float deltaMagnitudeDiff = prevTouchDeltaMag - touchDeltaMag;
 			// Fingers moving together make the difference positive, which moves the camera away.
 			// Going from 200 to 180 px at ZoomSpeed 1 and dt 0.016 adds 0.32.
-			GlobalDistance += deltaMagnitudeDiff1 * ZoomSpeed * Time.deltaTime;
+			GlobalDistance += deltaMagnitudeDiff * ZoomSpeed * Time.deltaTime;
 
 
 

@@ -77,19 +77,19 @@ public float f;
 			newPosition = target;
 			
 						
-			float tempTarget = PivotCam.eulerAngles.y + x;		
-			// Despite its name this is a height. It starts at the camera's y and is eased toward
-			// pivot height plus y, so y is in world units.
-			float tempRotationAngle = transform.position.y;	
-			float OffsetRotationY = PivotCam.position.y +y;
-			currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, tempTarget, rotationDamping * Time.deltaTime);			
-			tempRotationAngle = Mathf.Lerp (tempRotationAngle, OffsetRotationY, heightDamping * Time.deltaTime);			
+			float targetRotationAngle = PivotCam.eulerAngles.y + x;		
+			// The height starts at the camera's y and is eased toward pivot height plus y, so y is
+			// in world units.
+			float height = transform.position.y;	
+			float targetHeight = PivotCam.position.y +y;
+			currentRotationAngle = Mathf.LerpAngle(currentRotationAngle, targetRotationAngle, rotationDamping * Time.deltaTime);			
+			height = Mathf.Lerp (height, targetHeight, heightDamping * Time.deltaTime);			
 			Quaternion currentRotation = Quaternion.Euler(0,currentRotationAngle, 0);
 			 
 			// Places the camera currDistance behind the pivot, along the eased yaw (the pivot's
 			// yaw plus the drag offset x).
 			newPosition -= currentRotation * Vector3.forward * currDistance;
-			newPosition = new Vector3(newPosition.x, tempRotationAngle, newPosition.z );
+			newPosition = new Vector3(newPosition.x, height, newPosition.z );
 	
 		  target = new Vector3(target.x,target.y + OffsetCamY, target.z);
 		  	
@@ -138,7 +138,7 @@ public float f;
           EventTrigger t = go.GetComponent<EventTrigger>();
           EventTrigger.Entry e = new EventTrigger.Entry();
 		  e.eventID = EventTriggerType.Drag;         
-          e.callback.AddListener((eventData) => DragEvent((BaseEventData)eventData));
+          e.callback.AddListener((eventData) => DragEvent(eventData));
           t.triggers.Add(e);
       }
 

@@ -25,7 +25,7 @@ public class DragMouseOrbit : MonoBehaviour
     private Vector3 position = Vector3.zero;
     private float maxSpeed = 4;
     private float timeToAutoRotate = 2;
-    private float w8timeToAutoRotate = 3;
+    private float waitTimeToAutoRotate = 3;
     float rotationYAxis = 2f;
     float rotationXAxis = 2f;
 
@@ -114,9 +114,7 @@ public class DragMouseOrbit : MonoBehaviour
             // passes over the poles.
             rotationXAxis = ClampAngle(rotationXAxis, yMinLimit, yMaxLimit);
 
-            Quaternion fromRotation = Quaternion.Euler(transform.rotation.eulerAngles.x, transform.rotation.eulerAngles.y, 0);
-            Quaternion toRotation = Quaternion.Euler(rotationXAxis, rotationYAxis, 0);
-            Quaternion rotation = toRotation;
+            Quaternion rotation = Quaternion.Euler(rotationXAxis, rotationYAxis, 0);
             distance = GlobalDistance;
             RaycastHit hitOut;
             if (Physics.Linecast(target.position, transform.position, out hitOut))
@@ -158,11 +156,11 @@ public class DragMouseOrbit : MonoBehaviour
         {
             return;
         }
-        // Touching the drag area resets the idle timer to w8timeToAutoRotate (3 s) and cancels
+        // Touching the drag area resets the idle timer to waitTimeToAutoRotate (3 s) and cancels
         // auto-rotation.
         if (Input.GetMouseButton(0) && isMoveing)
         {
-            timeToAutoRotate = w8timeToAutoRotate;
+            timeToAutoRotate = waitTimeToAutoRotate;
             autoRote = false;
         }
 
@@ -205,9 +203,9 @@ public class DragMouseOrbit : MonoBehaviour
 
     Vector3 CalculatePosition(float rotationX, float rotationY, float distance)
     {
-        Vector3 nagativedistance = new Vector3(0, 0, -distance);
+        Vector3 negDistance = new Vector3(0, 0, -distance);
         Quaternion rotation = Quaternion.Euler(rotationX, rotationY, 0);
-        return target.position + rotation * nagativedistance;
+        return target.position + rotation * negDistance;
     }
 
     bool autoRote;

@@ -72,18 +72,18 @@ public class LevelTimer : MonoBehaviour
             else
             {
                 StartTime -= Time.deltaTime;
-                float Minus = Mathf.Floor(StartTime / 60);
+                float Minutes = Mathf.Floor(StartTime / 60);
                 // A value of 125.4 seconds shows as "02 : 05".
-                float Sec = Mathf.Floor(StartTime - Minus * 60);
+                float Sec = Mathf.Floor(StartTime - Minutes * 60);
 
 
                 UserTime += Time.deltaTime;
-                float UserMinus = Mathf.Floor(UserTime / 60);
-                float UserSec = Mathf.Floor(UserTime - UserMinus * 60);
+                float UserMinutes = Mathf.Floor(UserTime / 60);
+                float UserSec = Mathf.Floor(UserTime - UserMinutes * 60);
 
-                yourTime.text = string.Format("{0:00} : {1:00}", UserMinus, UserSec);
+                yourTime.text = string.Format("{0:00} : {1:00}", UserMinutes, UserSec);
 
-                TimerText.text = string.Format("{0:00} : {1:00}", Minus, Sec);
+                TimerText.text = string.Format("{0:00} : {1:00}", Minutes, Sec);
             }
         }
     }

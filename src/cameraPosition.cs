@@ -9,24 +9,21 @@ public class cameraPosition : MonoBehaviour {
 	
 	public void SetTransform()
 	{
-		ss();
+		MoveToView();
 	}
 
 	/// <summary>
 	/// Each call is one easing step, e.g. deltaTime 0.02 × tractionSpeed 5 covers 10% of the
 	/// remaining gap. Call it every frame.
 	/// </summary>
-	void ss () {
+	void MoveToView () {
 
 			transform.position = Vector3.Lerp(transform.position, view.position, Time.deltaTime * tractionSpeed);
 
-			var x = transform.rotation.eulerAngles;
-			Vector3 match;
-			match = new Vector3(
-										Mathf.LerpAngle(x.x, this.view.transform.rotation.eulerAngles.x, Time.deltaTime * tractionSpeed),
+			transform.eulerAngles = new Vector3(
+										Mathf.LerpAngle(transform.rotation.eulerAngles.x, view.transform.rotation.eulerAngles.x, Time.deltaTime * tractionSpeed),
 										Mathf.LerpAngle(transform.rotation.eulerAngles.y, view.transform.rotation.eulerAngles.y, Time.deltaTime * tractionSpeed),
 										Mathf.LerpAngle(transform.rotation.eulerAngles.z, view.transform.rotation.eulerAngles.z, Time.deltaTime * tractionSpeed));       
-			transform.eulerAngles = match;
 			print("p");
 			// This runs last, so the camera always ends facing look.
 			transform.LookAt(look);
