@@ -25,7 +25,7 @@ public class AdManager : MonoBehaviour
     public string uploadZoneId;
     public string tvZoneId;
     
-    Dictionary<string, TapsellNativeBannerAd> tapsellNativeBannerAdAdDic = new Dictionary<string, TapsellNativeBannerAd>();
+    Dictionary<string, TapsellNativeBannerAd> tapsellNativeBannerAdDic = new Dictionary<string, TapsellNativeBannerAd>();
     Dictionary<string, bool> onReadyNativeAdDic = new Dictionary<string, bool>();
     
     Dictionary<string, TapsellAd> tapsellAdDic = new Dictionary<string, TapsellAd>();
@@ -111,10 +111,10 @@ public class AdManager : MonoBehaviour
             (TapsellNativeBannerAd result) =>
             {
                 Debug.Log("Action: onAdAvailable");
-                if (tapsellNativeBannerAdAdDic.ContainsKey(strZoneId))
-                    tapsellNativeBannerAdAdDic[strZoneId] = result;
+                if (tapsellNativeBannerAdDic.ContainsKey(strZoneId))
+                    tapsellNativeBannerAdDic[strZoneId] = result;
                 else
-                    tapsellNativeBannerAdAdDic.Add(strZoneId, result);
+                    tapsellNativeBannerAdDic.Add(strZoneId, result);
 
                 if (onReadyNativeAdDic.ContainsKey(strZoneId))
                     onReadyNativeAdDic[strZoneId] = true;
@@ -146,17 +146,17 @@ public class AdManager : MonoBehaviour
     }
     public static void ShowAd(string zoneId, System.Action<TapsellAdFinishedResult> onSucess, bool backDisabled = true)
     {
-        TapsellAd ads = null;
+        TapsellAd ad;
         // An unknown zone shows nothing and onSucess is never called; callers should check IsReady
         // first.
-        if (instance.tapsellAdDic.TryGetValue(zoneId, out ads))
+        if (instance.tapsellAdDic.TryGetValue(zoneId, out ad))
         {
             TapsellShowOptions showOptions = new TapsellShowOptions();
             showOptions.backDisabled = backDisabled;
             showOptions.immersiveMode = false;
             showOptions.rotationMode = TapsellShowOptions.ROTATION_UNLOCKED;
             showOptions.showDialog = true;
-            Tapsell.showAd(ads, showOptions);
+            Tapsell.showAd(ad, showOptions);
 
             // The listener is registered after showAd and is global, so each ShowAd replaces the
             // previous callback; whichever zone was shown last gets the next reward result.
@@ -176,8 +176,8 @@ public class AdManager : MonoBehaviour
     /// </summary>
     public static TapsellNativeBannerAd GetNativeBanner(string zoneId)
     {
-        if (instance.tapsellNativeBannerAdAdDic.ContainsKey(zoneId))
-            return instance.tapsellNativeBannerAdAdDic[zoneId];
+        if (instance.tapsellNativeBannerAdDic.ContainsKey(zoneId))
+            return instance.tapsellNativeBannerAdDic[zoneId];
         return null;
     }
     /// <summary>

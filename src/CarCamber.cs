@@ -24,14 +24,14 @@ public class CarCamber : MonoBehaviour
         if (PlayerPrefs.HasKey("FrontWheelCamber" + carid))
         {
             FrontSlider.value = PlayerPrefs.GetFloat("FrontWheelCamber" + carid);
-            ChangeForntCamber(FrontSlider.value);
+            ChangeFrontCamber(FrontSlider.value);
         }
         else
         {
             // With no saved camber, 0.55 is used, and it is not saved until the player moves a
             // slider.
             FrontSlider.value = 0.55f;
-            ChangeForntCamber(FrontSlider.value);
+            ChangeFrontCamber(FrontSlider.value);
         }
         if (PlayerPrefs.HasKey("RearWheelCamber" + carid))
         {
@@ -44,7 +44,7 @@ public class CarCamber : MonoBehaviour
             ChangeRearCamber(RearSlider.value);
         }
     }
-    void ChangeForntCamber(float Value)
+    void ChangeFrontCamber(float Value)
     {
         FrontSlider.value = Value;
         // Cars is indexed by the Carid preference, so it needs an entry for every car id that can
@@ -56,7 +56,7 @@ public class CarCamber : MonoBehaviour
     }
     public void FrontSuspention()
     {
-        ChangeForntCamber(FrontSlider.value);
+        ChangeFrontCamber(FrontSlider.value);
         // carid comes from the last UpdateCamber call, so call UpdateCamber after changing Carid,
         // or this saves under the previous car.
         PlayerPrefs.SetFloat("FrontWheelCamber"+ carid, FrontSlider.value);

@@ -8,7 +8,7 @@ using UnityEngine.UI;
 public class MusicPlayer : MonoBehaviour
 {
 
-    int CurrewntMusicId;
+    int CurrentMusicId;
     AudioSource audioSource;
     public AudioClip[] Music;
     public Slider MusicLength;
@@ -50,10 +50,10 @@ public class MusicPlayer : MonoBehaviour
             MusicLength.value += Time.deltaTime;
             if (MusicLength.value >= audioSource.clip.length)
             {
-                CurrewntMusicId++;
-                if (CurrewntMusicId >= Music.Length)
+                CurrentMusicId++;
+                if (CurrentMusicId >= Music.Length)
                 {
-                    CurrewntMusicId = 0;
+                    CurrentMusicId = 0;
                 }
                 audioSource.Stop();
                 MusiclegthTozero();
@@ -73,14 +73,14 @@ public class MusicPlayer : MonoBehaviour
     /// </summary>
     public void StartAudio(int ChangeMusic = 0)
     {
-        CurrewntMusicId += ChangeMusic;
-        if (CurrewntMusicId >= Music.Length)
+        CurrentMusicId += ChangeMusic;
+        if (CurrentMusicId >= Music.Length)
         {
-            CurrewntMusicId = 0;
+            CurrentMusicId = 0;
         }
-        else if (CurrewntMusicId < 0)
+        else if (CurrentMusicId < 0)
         {
-            CurrewntMusicId = Music.Length - 1;
+            CurrentMusicId = Music.Length - 1;
         }
 
         if (audioSource.isPlaying && ChangeMusic == 0)
@@ -93,7 +93,7 @@ public class MusicPlayer : MonoBehaviour
         }
 
 
-        audioSource.clip = Music[CurrewntMusicId];
+        audioSource.clip = Music[CurrentMusicId];
         MusicLength.maxValue = audioSource.clip.length;
         audioSource.Play();
     }

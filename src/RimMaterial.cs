@@ -41,7 +41,7 @@ public class RimMaterial : MonoBehaviour
         // An unset Carid reads as 0, so the first car's parts are used.
         caridd = PlayerPrefs.GetInt("Carid");
         // An unset Rimcolor reads as 0, but it is only used once "pre" marks a saved colour.
-        int mai = PlayerPrefs.GetInt("Rimcolor" + caridd);
+        int savedColor = PlayerPrefs.GetInt("Rimcolor" + caridd);
 
         // The value 2 under "pre" + car id is the marker written by change_matreial; until then
         // the car keeps the materials set in the scene.
@@ -55,121 +55,121 @@ public class RimMaterial : MonoBehaviour
                     {
                         // Assigning Renderer.material gives each part its own material instance,
                         // so one car's rims can be recoloured without touching the shared asset.
-                        carmat1[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat1[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 1:
                     for (int i = 0; i < carmat2.Length; i++)
                     {
-                        carmat2[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat2[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 2:
                     for (int i = 0; i < carmat3.Length; i++)
                     {
-                        carmat3[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat3[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 3:
                     for (int i = 0; i < carmat4.Length; i++)
                     {
-                        carmat4[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat4[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 4:
                     for (int i = 0; i < carmat5.Length; i++)
                     {
-                        carmat5[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat5[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 5:
                     for (int i = 0; i < carmat6.Length; i++)
                     {
-                        carmat6[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat6[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 6:
                     for (int i = 0; i < carmat7.Length; i++)
                     {
-                        carmat7[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat7[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 7:
                     for (int i = 0; i < carmat8.Length; i++)
                     {
-                        carmat8[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat8[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 8:
                     for (int i = 0; i < carmat9.Length; i++)
                     {
-                        carmat9[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat9[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 9:
                     for (int i = 0; i < carmat10.Length; i++)
                     {
-                        carmat10[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat10[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 10:
                     for (int i = 0; i < carmat11.Length; i++)
                     {
-                        carmat11[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat11[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 11:
                     for (int i = 0; i < carmat12.Length; i++)
                     {
-                        carmat12[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat12[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 12:
                     for (int i = 0; i < carmat13.Length; i++)
                     {
-                        carmat13[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat13[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 13:
                     for (int i = 0; i < carmat14.Length; i++)
                     {
-                        carmat14[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat14[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 14:
                     for (int i = 0; i < carmat15.Length; i++)
                     {
-                        carmat15[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat15[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 15:
                     for (int i = 0; i < carmat16.Length; i++)
                     {
-                        carmat16[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat16[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 16:
                     for (int i = 0; i < carmat17.Length; i++)
                     {
-                        carmat17[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat17[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 17:
                     for (int i = 0; i < carmat18.Length; i++)
                     {
-                        carmat18[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat18[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 18:
                     for (int i = 0; i < carmat19.Length; i++)
                     {
-                        carmat19[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat19[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 19:
                     for (int i = 0; i < carmat20.Length; i++)
                     {
-                        carmat20[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat20[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
             }
@@ -183,7 +183,7 @@ public class RimMaterial : MonoBehaviour
     public void idupdate()
     {
         caridd = PlayerPrefs.GetInt("Carid");
-        int mai = PlayerPrefs.GetInt("Rimcolor" + caridd);
+        int savedColor = PlayerPrefs.GetInt("Rimcolor" + caridd);
 
         if (PlayerPrefs.GetInt("pre" + caridd) == 2)
         {
@@ -192,121 +192,121 @@ public class RimMaterial : MonoBehaviour
                 case 0:
                     for (int i = 0; i < carmat1.Length; i++)
                     {
-                        carmat1[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat1[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 1:
                     for (int i = 0; i < carmat2.Length; i++)
                     {
-                        carmat2[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat2[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 2:
                     for (int i = 0; i < carmat3.Length; i++)
                     {
-                        carmat3[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat3[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 3:
                     for (int i = 0; i < carmat4.Length; i++)
                     {
-                        carmat4[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat4[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 4:
                     for (int i = 0; i < carmat5.Length; i++)
                     {
-                        carmat5[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat5[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 5:
                     for (int i = 0; i < carmat6.Length; i++)
                     {
-                        carmat6[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat6[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 6:
                     for (int i = 0; i < carmat7.Length; i++)
                     {
-                        carmat7[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat7[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 7:
                     for (int i = 0; i < carmat8.Length; i++)
                     {
-                        carmat8[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat8[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 8:
                     for (int i = 0; i < carmat9.Length; i++)
                     {
-                        carmat9[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat9[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 9:
                     for (int i = 0; i < carmat10.Length; i++)
                     {
-                        carmat10[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat10[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 10:
                     for (int i = 0; i < carmat11.Length; i++)
                     {
-                        carmat11[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat11[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 11:
                     for (int i = 0; i < carmat12.Length; i++)
                     {
-                        carmat12[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat12[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 12:
                     for (int i = 0; i < carmat13.Length; i++)
                     {
-                        carmat13[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat13[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 13:
                     for (int i = 0; i < carmat14.Length; i++)
                     {
-                        carmat14[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat14[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 14:
                     for (int i = 0; i < carmat15.Length; i++)
                     {
-                        carmat15[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat15[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 15:
                     for (int i = 0; i < carmat16.Length; i++)
                     {
-                        carmat16[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat16[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 16:
                     for (int i = 0; i < carmat17.Length; i++)
                     {
-                        carmat17[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat17[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 17:
                     for (int i = 0; i < carmat18.Length; i++)
                     {
-                        carmat18[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat18[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 18:
                     for (int i = 0; i < carmat19.Length; i++)
                     {
-                        carmat19[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat19[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
                 case 19:
                     for (int i = 0; i < carmat20.Length; i++)
                     {
-                        carmat20[i].GetComponent<Renderer>().material = color[(mai)];
+                        carmat20[i].GetComponent<Renderer>().material = color[savedColor];
                     }
                     break;
             }
@@ -314,143 +314,143 @@ public class RimMaterial : MonoBehaviour
     }
 
     /// <summary>
-    /// Recolours the selected car's rims with palette entry colerId and saves it as that car's rim
+    /// Recolours the selected car's rims with palette entry colorId and saves it as that car's rim
     /// colour.
     /// </summary>
-    public void change_matreial(int colerId)
+    public void change_matreial(int colorId)
     {
 
         caridd = PlayerPrefs.GetInt("Carid");
 
-        // The recolour happens before saving, so an out-of-range colerId throws here and nothing
+        // The recolour happens before saving, so an out-of-range colorId throws here and nothing
         // is stored.
         switch (caridd)
         {
             case 0:
                 for (int i = 0; i < carmat1.Length; i++)
                 {
-                    carmat1[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat1[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 1:
                 for (int i = 0; i < carmat2.Length; i++)
                 {
-                    carmat2[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat2[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 2:
                 for (int i = 0; i < carmat3.Length; i++)
                 {
-                    carmat3[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat3[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 3:
                 for (int i = 0; i < carmat4.Length; i++)
                 {
-                    carmat4[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat4[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 4:
                 for (int i = 0; i < carmat5.Length; i++)
                 {
-                    carmat5[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat5[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 5:
                 for (int i = 0; i < carmat6.Length; i++)
                 {
-                    carmat6[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat6[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 6:
                 for (int i = 0; i < carmat7.Length; i++)
                 {
-                    carmat7[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat7[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 7:
                 for (int i = 0; i < carmat8.Length; i++)
                 {
-                    carmat8[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat8[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 8:
                 for (int i = 0; i < carmat9.Length; i++)
                 {
-                    carmat9[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat9[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 9:
                 for (int i = 0; i < carmat10.Length; i++)
                 {
-                    carmat10[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat10[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 10:
                 for (int i = 0; i < carmat11.Length; i++)
                 {
-                    carmat11[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat11[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 11:
                 for (int i = 0; i < carmat12.Length; i++)
                 {
-                    carmat12[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat12[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 12:
                 for (int i = 0; i < carmat13.Length; i++)
                 {
-                    carmat13[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat13[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 13:
                 for (int i = 0; i < carmat14.Length; i++)
                 {
-                    carmat14[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat14[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 14:
                 for (int i = 0; i < carmat15.Length; i++)
                 {
-                    carmat15[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat15[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 15:
                 for (int i = 0; i < carmat16.Length; i++)
                 {
-                    carmat16[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat16[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 16:
                 for (int i = 0; i < carmat17.Length; i++)
                 {
-                    carmat17[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat17[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 17:
                 for (int i = 0; i < carmat18.Length; i++)
                 {
-                    carmat18[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat18[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 18:
                 for (int i = 0; i < carmat19.Length; i++)
                 {
-                    carmat19[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat19[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
             case 19:
                 for (int i = 0; i < carmat20.Length; i++)
                 {
-                    carmat20[i].GetComponent<Renderer>().material = color[colerId];
+                    carmat20[i].GetComponent<Renderer>().material = color[colorId];
                 }
                 break;
         }
 
         // Rimcolor is written before the marker, and both use the same car id, so Start and
         // idupdate restore this colour on the next load.
-        PlayerPrefs.SetInt("Rimcolor" + caridd, colerId);
+        PlayerPrefs.SetInt("Rimcolor" + caridd, colorId);
         PlayerPrefs.SetInt("pre" + caridd, 2);
     }
 }

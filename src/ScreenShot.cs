@@ -82,12 +82,12 @@ public class ScreenShot : MonoBehaviour
         StartCoroutine(StartShootingHandler("record.png", "رکورد جدید من در بازی دنده دو : ترافیک رو ببین\nلینک دانلود بازی:\nhttp://traffic-download.example/traffic/getSecondGearTraffic.php?ad=ShareRecord"));
     }
 
-    IEnumerator StartShootingHandler(string shotPath, string shotName)
+    IEnumerator StartShootingHandler(string shotPath, string message)
     {
         // Waits one frame before capturing, so UI changes made in the same frame as the button
         // press appear in the shot.
         yield return null;
-        StartShooting(shotPath, shotName);
+        StartShooting(shotPath, message);
     }
 
     public void ShareProfile()
@@ -119,11 +119,7 @@ public class ScreenShot : MonoBehaviour
 
         yield return StartCoroutine(WaitCaptureCompletion());
 
-        // This value is replaced on the next line; MoveToExternalStorage returns the path actually
-        // shared.
-        string destPath = TemporaryScreenshotPath;
-
-        destPath = MoveToExternalStorage();
+        string destPath = MoveToExternalStorage();
         AddToAlbum(destPath);
 
         Share(message, destPath, string.Empty, string.Empty);

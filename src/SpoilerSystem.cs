@@ -61,7 +61,7 @@ public class SpoilerSystem : MonoBehaviour {
 		CarID = PlayerPrefs.GetInt("Carid");
 		// Each car keeps its own choice, e.g. car 3 reads "spoilerr3". A missing key gives 0,
 		// which is the default spoiler.
-		var iddd = PlayerPrefs.GetInt("spoilerr"+CarID);
+		int spoilerId = PlayerPrefs.GetInt("spoilerr"+CarID);
 
 		defult[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
 		sp1[CarID].GetComponentInChildren<Renderer>(true).material = changemat.body[CarID].GetComponent<Renderer>().material;
@@ -77,7 +77,7 @@ public class SpoilerSystem : MonoBehaviour {
 
 		// Each case leaves exactly one of the eleven active. A stored value outside 0 to 10
 		// matches no case, and then every spoiler keeps its scene state.
-		switch (iddd)
+		switch (spoilerId)
 				{
 				case 0:
 
@@ -256,9 +256,9 @@ public class SpoilerSystem : MonoBehaviour {
 		{
 		CarID = PlayerPrefs.GetInt("Carid");
 		// The car id is read again first, so the key below belongs to the car selected now.
-		var iddd = PlayerPrefs.GetInt("spoilerr"+CarID);
+		int spoilerId = PlayerPrefs.GetInt("spoilerr"+CarID);
 
-		switch (iddd)
+		switch (spoilerId)
 				{
 				case 0:
 					

@@ -26,14 +26,14 @@ public class carsuspen : MonoBehaviour
         if (PlayerPrefs.HasKey("FrontWheelSuspention" + carid))
         {
             FrontSlider.value = PlayerPrefs.GetFloat("FrontWheelSuspention" + carid);
-            ChangeForntSuspention(FrontSlider.value);
+            ChangeFrontSuspention(FrontSlider.value);
         }
         else
         {
             // Default used when nothing is saved; it reaches PlayerPrefs only once the slider
             // handler runs.
             FrontSlider.value = 0.41f;
-            ChangeForntSuspention(FrontSlider.value);
+            ChangeFrontSuspention(FrontSlider.value);
         }
         if (PlayerPrefs.HasKey("RearWheelSuspention" + carid))
         {
@@ -46,7 +46,7 @@ public class carsuspen : MonoBehaviour
             ChangeRearSuspention(RearSlider.value);
         }
     }
-    void ChangeForntSuspention(float Value)
+    void ChangeFrontSuspention(float Value)
     {
         FrontSlider.value = Value;
         // suspensionSpring returns a struct copy, so it must be assigned back or the collider
@@ -60,7 +60,7 @@ public class carsuspen : MonoBehaviour
     }
     public void FrontSuspention()
     {
-        ChangeForntSuspention(FrontSlider.value);
+        ChangeFrontSuspention(FrontSlider.value);
         // Saves under the carid last loaded, which also indexes Cars and must be in range.
         PlayerPrefs.SetFloat("FrontWheelSuspention" + carid, FrontSlider.value);
     }

@@ -31,14 +31,14 @@ namespace TerrainComposer2
         {
             terrains.Clear();
 
-            Transform[] tperrainTransforms = GetComponentsInChildren<Transform>();
+            Transform[] terrainTransforms = GetComponentsInChildren<Transform>();
 
             // Starts at 1 because index 0 is this object's own transform, so only descendants
             // become terrains.
-            for (int a = 1; a < tperrainTransforms.Length; a++)
+            for (int a = 1; a < terrainTransforms.Length; a++)
             {
-                Debug.Log(tperrainTransforms[a].name);
-                terrains.Add(new MeshTerrain(tperrainTransforms[a]));
+                Debug.Log(terrainTransforms[a].name);
+                terrains.Add(new MeshTerrain(terrainTransforms[a]));
             }
         }
     }
