@@ -138,10 +138,8 @@ public class MusicPlayer3 : MonoBehaviour
 		}
         if (clips.Count == 0)
             return;
-		{
-            source.clip = clips[currentIndex];
-            source.Play();
-		}
+        source.clip = clips[currentIndex];
+        source.Play();
 		NameMusic.text = source.clip.name;
         
         PlayBtn.SetActive(false);

@@ -51,14 +51,14 @@ public class SetPelak : MonoBehaviour {
 	    	IsDefult = false;
 	    	// The composed strings restore the 3D plate text, while the per-digit ints restore the
 	    	// editor, so both sets of keys must stay in step.
-	    	PlakInput[CarID].FCustomCity.GetComponent<TextMesh> ().text = PlayerPrefs.GetString ("cityValue"+CarID).ToString ();
-	        PlakInput[CarID].RCustomCity.GetComponent<TextMesh> ().text = PlayerPrefs.GetString ("cityValue"+CarID).ToString ();
-	        PlakInput[CarID].FCustomNum2.GetComponent<TextMesh> ().text = PlayerPrefs.GetString ("num2Value"+CarID).ToString ();
-	        PlakInput[CarID].RCustomNum2.GetComponent<TextMesh> ().text = PlayerPrefs.GetString ("num2Value"+CarID).ToString ();
-	        PlakInput[CarID].FCustomNum1.GetComponent<TextMesh> ().text = PlayerPrefs.GetString ("num1Value"+CarID).ToString ();
-	        PlakInput[CarID].RCustomNum1.GetComponent<TextMesh> ().text = PlayerPrefs.GetString ("num1Value"+CarID).ToString ();
-	        PlakInput[CarID].FCustomChar.GetComponent<TextMesh> ().text = PlayerPrefs.GetString ("CharTextValue"+CarID).ToString ();
-	        PlakInput[CarID].RCustomChar.GetComponent<TextMesh> ().text = PlayerPrefs.GetString ("CharTextValue"+CarID).ToString ();
+	    	PlakInput[CarID].FCustomCity.GetComponent<TextMesh> ().text = PlayerPrefs.GetString ("cityValue"+CarID);
+	        PlakInput[CarID].RCustomCity.GetComponent<TextMesh> ().text = PlayerPrefs.GetString ("cityValue"+CarID);
+	        PlakInput[CarID].FCustomNum2.GetComponent<TextMesh> ().text = PlayerPrefs.GetString ("num2Value"+CarID);
+	        PlakInput[CarID].RCustomNum2.GetComponent<TextMesh> ().text = PlayerPrefs.GetString ("num2Value"+CarID);
+	        PlakInput[CarID].FCustomNum1.GetComponent<TextMesh> ().text = PlayerPrefs.GetString ("num1Value"+CarID);
+	        PlakInput[CarID].RCustomNum1.GetComponent<TextMesh> ().text = PlayerPrefs.GetString ("num1Value"+CarID);
+	        PlakInput[CarID].FCustomChar.GetComponent<TextMesh> ().text = PlayerPrefs.GetString ("CharTextValue"+CarID);
+	        PlakInput[CarID].RCustomChar.GetComponent<TextMesh> ().text = PlayerPrefs.GetString ("CharTextValue"+CarID);
 	        City1text.text  = (City1value = PlayerPrefs.GetInt ("City1value"+CarID)).ToString();
 	        City2text.text  = (City2value = PlayerPrefs.GetInt ("City2value"+CarID)).ToString();
 	        num21text.text =  (num21Value = PlayerPrefs.GetInt ("num21Value"+CarID)).ToString();
@@ -68,7 +68,7 @@ public class SetPelak : MonoBehaviour {
 	        num12text.text =  (num12Value = PlayerPrefs.GetInt ("num12Value"+CarID)).ToString();
 	        // A saved empty string would leave Harf blank, overriding the default letter set
 	        // above.
-	        Harf.text = PlayerPrefs.GetString ("CharValue"+CarID).ToString ();
+	        Harf.text = PlayerPrefs.GetString ("CharValue"+CarID);
 	   	}
 	    else
 	    {
@@ -127,8 +127,8 @@ public class SetPelak : MonoBehaviour {
 		PlakInput [CarID].RCustomNum2.GetComponent<TextMesh> ().text = num23Value.ToString () + num22Value.ToString () + num21Value.ToString ();
 		PlakInput [CarID].FCustomNum1.GetComponent<TextMesh> ().text = num11Value.ToString () + num12Value.ToString ();
 		PlakInput [CarID].RCustomNum1.GetComponent<TextMesh> ().text = num11Value.ToString () + num12Value.ToString ();
-        PlakInput[CarID].FCustomChar.GetComponent<TextMesh>().text = Harf.text.ToString();
-        PlakInput[CarID].RCustomChar.GetComponent<TextMesh>().text = Harf.text.ToString();  
+        PlakInput[CarID].FCustomChar.GetComponent<TextMesh>().text = Harf.text;
+        PlakInput[CarID].RCustomChar.GetComponent<TextMesh>().text = Harf.text;  
 
         
 
@@ -152,7 +152,7 @@ public class SetPelak : MonoBehaviour {
 	}
 
 	public void SetHarf(string Str){
-		Harf.text= Str.ToString ();
+		Harf.text= Str;
 	}
 
 	public void CheckDefultPelak(){

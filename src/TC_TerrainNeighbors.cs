@@ -9,9 +9,7 @@ public class TC_TerrainNeighbors : MonoBehaviour {
 	
 	public void Start ()
 	{
-		Terrain t = null;
-		
-		t = GetComponent<Terrain> ();
+		Terrain t = GetComponent<Terrain> ();
 		// Needs a Terrain on this object. Any side left null gets no neighbour on that edge.
 		t.SetNeighbors (left, top, right, bottom);			
 	}

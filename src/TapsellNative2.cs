@@ -16,11 +16,11 @@ public class TapsellNative2 : MonoBehaviour
     /// </summary>
     public void NativeLoad()
     {
-        panel.SetActive(value: false);
+        panel.SetActive(false);
         Tapsell.requestNativeBannerAd(this, zoneid, delegate (TapsellNativeBannerAd result)
         {
             title.text = result.title;
-            panel.SetActive(value: true);
+            panel.SetActive(true);
             Debug.Log("Native ad shown, adId:" + result.adId + ", zoneId:" + result.zoneId);
         }, delegate
         {

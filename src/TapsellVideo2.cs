@@ -39,13 +39,13 @@ public class TapsellVideo2 : MonoBehaviour
     {
         Tapsell.initialize("YOUR_TAPSELL_APP_KEY");
         Debug.Log("Tapsell Version: " + Tapsell.getVersion());
-        Tapsell.setDebugMode(debugMode: false);
+        Tapsell.setDebugMode(false);
         Tapsell.setPermissionHandlerConfig(1);
     }
 
     public void AddLevelRiwared()
     {
-        RewardAdMenu.SetActive(value: false);
+        RewardAdMenu.SetActive(false);
         // Grants a third of the level's reward, using integer division. For example, a reward of
         // 100 adds 33 coins and the label shows 133.
         ObscuredPrefs.SetInt("SSke", ObscuredPrefs.GetInt("SSke")+(lvlManager.levelReward[PlayerPrefs.GetInt("LevelID")] / 3));
@@ -72,11 +72,11 @@ public class TapsellVideo2 : MonoBehaviour
     {
         try
         {
-            string s = "{\"suggestionId\":\"" + suggestionId + "\"}";
-            Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            dictionary.Add("Content-Type", "application/json");
-            byte[] bytes = Encoding.ASCII.GetBytes(s.ToCharArray());
-            WWW data = new WWW("https://api.tapsell.ir/v2/suggestions/validate-suggestion", bytes, dictionary);
+            string body = "{\"suggestionId\":\"" + suggestionId + "\"}";
+            Dictionary<string, string> headers = new Dictionary<string, string>();
+            headers.Add("Content-Type", "application/json");
+            byte[] bytes = Encoding.ASCII.GetBytes(body);
+            WWW data = new WWW("https://api.tapsell.ir/v2/suggestions/validate-suggestion", bytes, headers);
             StartCoroutine(WaitForRequest(data));
         }
         catch (UnityException ex)
@@ -96,12 +96,12 @@ public class TapsellVideo2 : MonoBehaviour
             yield break;
         }
         Debug.Log("my server result is " + data.text);
-        JSONNode jSONNode = JSON.Parse(data.text);
+        JSONNode json = JSON.Parse(data.text);
         // A response that fails to parse, or has a missing or false "valid", counts as invalid.
         // Nothing is granted and nothing is retried.
-        bool asBool = jSONNode != null && jSONNode["valid"].AsBool;
-        Debug.Log(asBool ? "Ad is valid" : "Ad is not valid");
-        if (asBool)
+        bool valid = json != null && json["valid"].AsBool;
+        Debug.Log(valid ? "Ad is valid" : "Ad is not valid");
+        if (valid)
         {
             // The reward kind was stored by ReqVideoAd before the request: 2 means the level
             // bonus, 3 means extra time or a crash pardon. Any other value grants nothing.
@@ -136,13 +136,13 @@ public class TapsellVideo2 : MonoBehaviour
         // Clearing available before showAd stops a second call from showing the same ad again.
         if (available)
         {
-            Loading.SetActive(value: false);
+            Loading.SetActive(false);
             available = false;
-            TapsellShowOptions tapsellShowOptions = new TapsellShowOptions();
-            tapsellShowOptions.backDisabled = false;
-            tapsellShowOptions.immersiveMode = false;
-            tapsellShowOptions.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
-            tapsellShowOptions.showDialog = true;
+            TapsellShowOptions showOptions = new TapsellShowOptions();
+            showOptions.backDisabled = false;
+            showOptions.immersiveMode = false;
+            showOptions.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
+            showOptions.showDialog = true;
             Tapsell.setRewardListener(delegate (TapsellAdFinishedResult result)
             {
                 Debug.Log("onFinished, adId:" + result.adId + ", zoneId:" + result.zoneId + ", completed:" + result.completed + ", rewarded:" + result.rewarded);
@@ -154,33 +154,33 @@ public class TapsellVideo2 : MonoBehaviour
                     Loading.SetActive(false);
                 }
             });
-            Tapsell.showAd(ad, tapsellShowOptions);
+            Tapsell.showAd(ad, showOptions);
         }
     }
 
     private void requestAd(string zone, bool cached)
     {
-        Loading.SetActive(value: true);
+        Loading.SetActive(true);
         Tapsell.requestAd(zone, cached, delegate (TapsellAd result)
         {
             Debug.Log("Action: onAdAvailable");
-            Loading.SetActive(value: false);
+            Loading.SetActive(false);
             available = true;
             ad = result;
             ShowVideoAd();
         }, delegate
         {
             Debug.Log("No Ad Available");
-            Loading.SetActive(value: false);
+            Loading.SetActive(false);
         }, delegate (TapsellError error)
         {
             Debug.Log(error.error);
-            Loading.SetActive(value: false);
+            Loading.SetActive(false);
         }, delegate (string zoneId)
         {
             Debug.Log("No Network: " + zoneId);
             StartCoroutine(StateText("!ﺪﯿﻨﮐ ﮏﭼ ﺍﺭ ﺩﻮﺧ ﺖﻧﺮﺘﻨﯾﺍ ﺎﻔﻄﻟ"));
-            Loading.SetActive(value: false);
+            Loading.SetActive(false);
         }, delegate (TapsellAd result)
         {
             // An expired ad is dropped and a fresh, uncached one is requested for the same zone.
@@ -188,7 +188,7 @@ public class TapsellVideo2 : MonoBehaviour
             available = false;
             ad = null;
             requestAd(result.zoneId, cached: false);
-            Loading.SetActive(value: false);
+            Loading.SetActive(false);
         });
     }
 

@@ -30,7 +30,7 @@ public class TapsellVideo3 : MonoBehaviour
     {
         Tapsell.initialize("YOUR_TAPSELL_APP_KEY");
         Debug.Log("Tapsell Version: " + Tapsell.getVersion());
-        Tapsell.setDebugMode(debugMode: false);
+        Tapsell.setDebugMode(false);
         Tapsell.setPermissionHandlerConfig(1);
     }
 
@@ -38,11 +38,11 @@ public class TapsellVideo3 : MonoBehaviour
     {
         try
         {
-            string s = "{\"suggestionId\":\"" + suggestionId + "\"}";
-            Dictionary<string, string> dictionary = new Dictionary<string, string>();
-            dictionary.Add("Content-Type", "application/json");
-            byte[] bytes = Encoding.ASCII.GetBytes(s.ToCharArray());
-            WWW data = new WWW("https://api.tapsell.ir/v2/suggestions/validate-suggestion", bytes, dictionary);
+            string body = "{\"suggestionId\":\"" + suggestionId + "\"}";
+            Dictionary<string, string> headers = new Dictionary<string, string>();
+            headers.Add("Content-Type", "application/json");
+            byte[] bytes = Encoding.ASCII.GetBytes(body);
+            WWW data = new WWW("https://api.tapsell.ir/v2/suggestions/validate-suggestion", bytes, headers);
             StartCoroutine(WaitForRequest(data));
         }
         catch (UnityException ex)
@@ -61,15 +61,15 @@ public class TapsellVideo3 : MonoBehaviour
             yield break;
         }
         Debug.Log("my server result is " + data.text);
-        JSONNode jSONNode = JSON.Parse(data.text);
+        JSONNode json = JSON.Parse(data.text);
         // A null parse or a missing or false "valid" grants nothing.
-        bool asBool = jSONNode != null && jSONNode["valid"].AsBool;
-        Debug.Log(asBool ? "Ad is valid" : "Ad is not valid");
-        if (asBool)
+        bool valid = json != null && json["valid"].AsBool;
+        Debug.Log(valid ? "Ad is valid" : "Ad is not valid");
+        if (valid)
         {
             // After validation, the repair UI is hidden and the current car is flagged to repair.
-            RepairPanel.SetActive(value: false);
-            RepiarBtn.SetActive(value: false);
+            RepairPanel.SetActive(false);
+            RepiarBtn.SetActive(false);
             GPmanager.currentcar.repairNow = true;
         }
     }
@@ -83,14 +83,14 @@ public class TapsellVideo3 : MonoBehaviour
     {
         if (available)
         {
-            Loading.SetActive(value: false);
+            Loading.SetActive(false);
             // Clearing this before showAd keeps the same ad from being shown twice.
             available = false;
-            TapsellShowOptions tapsellShowOptions = new TapsellShowOptions();
-            tapsellShowOptions.backDisabled = false;
-            tapsellShowOptions.immersiveMode = false;
-            tapsellShowOptions.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
-            tapsellShowOptions.showDialog = true;
+            TapsellShowOptions showOptions = new TapsellShowOptions();
+            showOptions.backDisabled = false;
+            showOptions.immersiveMode = false;
+            showOptions.rotationMode = TapsellShowOptions.ROTATION_LOCKED_LANDSCAPE;
+            showOptions.showDialog = true;
             Tapsell.setRewardListener(delegate (TapsellAdFinishedResult result)
             {
                 Debug.Log("onFinished, adId:" + result.adId + ", zoneId:" + result.zoneId + ", completed:" + result.completed + ", rewarded:" + result.rewarded);
@@ -98,16 +98,16 @@ public class TapsellVideo3 : MonoBehaviour
                 if (result.completed && result.rewarded)
                 {
                     validateSuggestion(result.adId);
-                    Loading.SetActive(value: false);
+                    Loading.SetActive(false);
                 }
             });
-            Tapsell.showAd(ad, tapsellShowOptions);
+            Tapsell.showAd(ad, showOptions);
         }
     }
 
     private void requestAd(string zone, bool cached)
     {
-        Loading.SetActive(value: true);
+        Loading.SetActive(true);
         // Loading is not hidden here. ShowVideoAd hides it, and it runs right after available is
         // set.
         Tapsell.requestAd(zone, cached, delegate (TapsellAd result)
@@ -119,16 +119,16 @@ public class TapsellVideo3 : MonoBehaviour
         }, delegate
         {
             Debug.Log("No Ad Available");
-            Loading.SetActive(value: false);
+            Loading.SetActive(false);
         }, delegate (TapsellError error)
         {
             Debug.Log(error.error);
-            Loading.SetActive(value: false);
+            Loading.SetActive(false);
         }, delegate (string zoneId)
         {
             Debug.Log("No Network: " + zoneId);
             StartCoroutine(StateText("!ﺪﯿﻨﮐ ﮏﭼ ﺍﺭ ﺩﻮﺧ ﺖﻧﺮﺘﻨﯾﺍ ﺎﻔﻄﻟ"));
-            Loading.SetActive(value: false);
+            Loading.SetActive(false);
         }, delegate (TapsellAd result)
         {
             // An expired ad is discarded and the same zone is requested again, uncached.
@@ -136,7 +136,7 @@ public class TapsellVideo3 : MonoBehaviour
             available = false;
             ad = null;
             requestAd(result.zoneId, cached: false);
-            Loading.SetActive(value: false);
+            Loading.SetActive(false);
         });
     }
 
