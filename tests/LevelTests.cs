@@ -24,7 +24,7 @@ namespace Game.Tests
         public void LevelStartsAtItsPointWithItsCarRewardAndArrow()
         {
             Start("Active.SetCarID 2", "MenuLevel.LevelSet 3", "Loading.LoadScreen 1", "wait 1");
-            Assert.Equal(new[] { 3 }, Enumerable.Range(0, 20).Where(i => Obj("Level" + i).activeSelf));
+            Assert.Equal(new[] { 3 }, Enumerable.Range(0, Scenes.LevelCount).Where(i => Obj("Level" + i).activeSelf));
             Assert.Equal("Level 4", Text("LvelText"));
             Assert.Equal("4", Text("LevelValue"));
             Assert.Contains(" 4 ", Text("FaildLevelValue"));
@@ -178,7 +178,7 @@ namespace Game.Tests
             Assert.Equal(3, GameObject.FindGameObjectsWithTag("removable").Length);
             Run("LevelManager.LoadLevelGame 5");
             Assert.Equal(5, PlayerPrefs.GetInt("LevelID"));
-            Assert.Equal(new[] { 5 }, Enumerable.Range(0, 20).Where(i => Obj("Level" + i).activeSelf));
+            Assert.Equal(new[] { 5 }, Enumerable.Range(0, Scenes.LevelCount).Where(i => Obj("Level" + i).activeSelf));
             Reloads("key R", "wait 1");
             Assert.Equal(new Vector3(0, 0, 1000), Car.transform.position);
             Reloads("enter RestartWithColision", "wait 1");
